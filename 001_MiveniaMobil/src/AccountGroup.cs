@@ -15,7 +15,7 @@ namespace Mivenia.Mobil
     /// </summary>
     public class AccountGroupListResult
     {
-        public AccountGroupListResult(bool isSuccess, string message, string errorMessage, List<AccountGroup> data, int totalCount)
+        public AccountGroupListResult(bool isSuccess, string message, string errorMessage, List<AccountGroup> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;

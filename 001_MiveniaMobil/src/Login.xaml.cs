@@ -2,7 +2,6 @@ using Mivenia.Mobil.Model;
 using Mivenia.Mobil.Model.Data;
 using Mivenia.Mobil.Model.Tool;
 using Mivenia.Mobil.Service;
-using ResxLanguage.Helpers;
 using System;
 using System.Collections.Generic;
 using Xamarin.Essentials;

@@ -1,46 +1,37 @@
-using System;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using ZXing;
-using ZXing.Net.Mobile.Forms;
-
 namespace Mivenia.Mobil
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class OrderKartelaBarcode : ContentPage
-    {
-        public OrderKartela ordarKartela;
-        public OrderKartelaBarcode(OrderKartela orderKartela)
-        {
-            InitializeComponent();
-            this.ordarKartela = orderKartela;
-        }
+   using System;
+   using Xamarin.Forms;
+   using Xamarin.Forms.Xaml;
+   using ZXing.Net.Mobile.Forms;
 
-        /// <summary>
-        /// A new scanner is pushed every time this page appears.
-        /// </summary>
-        protected override async void OnAppearing()
-        {
-            base.OnAppearing();
-            var scanPage = new ZXingScannerPage();
-            scanPage.OnScanResult += (result) =>
-            {
-                Device.BeginInvokeOnMainThread(async () =>
-                {
-                    // The scanner is popped before the product loads, so ProductInfo fills the
-                    // OrderKartela page underneath.
-                    await Navigation.PopModalAsync();
-                    await ordarKartela.ProductInfo(result.Text);
-                });
-            };
-            await this.Navigation.PushModalAsync(scanPage);
-        }
+   [XamlCompilation(XamlCompilationOptions.Compile)]
+   public partial class OrderKartelaBarcode : ContentPage
+   {
+      private OrderKartela orderKartela;
 
+      public OrderKartelaBarcode(OrderKartela orderKartela)
+      {
+         this.InitializeComponent();
 
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-        }
+         this.orderKartela = orderKartela;
+      }
 
-    }
+      protected override void OnAppearing()
+      {
+         base.OnAppearing();
+      }
+
+      private void BarcodeScanner_OnScanResult(ZXing.Result result)
+      {
+         // Scan results may arrive off the UI thread, so the lookup and navigation are marshalled
+         // to the main thread.
+         Device.BeginInvokeOnMainThread(async () =>
+         {
+            await this.orderKartela.ProductInfo(result.Text);
+            // Closes only after the order page's lookup finishes.
+            await this.Navigation.PopModalAsync();
+         });
+      }
+   }
 }

@@ -1,7 +1,3 @@
-using Mivenia.Mobil.ViewModels;
-using Mivenia.Mobil.Models;
-using Mivenia.Mobil.MiveniaApiModels;
-using Mivenia.Mobil.Services;
 using Syncfusion.SfNumericTextBox.XForms;
 using System.Dynamic;
 using System.Net.Http;
@@ -11,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mivenia.Mobil
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrdersPage : ContentPage
     {
         private ToolbarItem bntOrderConti;

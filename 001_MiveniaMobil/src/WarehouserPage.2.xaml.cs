@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Mivenia.Mobil.Displays.Modal;
-using Mivenia.Mobil.Helper;
 using SQLite;
 using System;
 using System.Net.Http;
@@ -12,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Mivenia.Mobil
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class WarehouserPage : ContentPage
 	{
 		private Picker RecType;
@@ -40,11 +37,6 @@ namespace Mivenia.Mobil
 		private Picker _17WarehouseIn;
 		private Picker _17WarehouseOut;
 		private Button _17Next;
-
-		public WarehouserPage ()
-		{
-			InitializeComponent ();
-		}
 
 		private void InitializeComponent ()
 		{

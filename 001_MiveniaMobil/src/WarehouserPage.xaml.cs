@@ -1,4 +1,3 @@
-using Mivenia.Mobil.Mobiles;
 using Mivenia.Mobil.Model;
 using Mivenia.Mobil.Model.Tool;
 using Mivenia.Mobil.Service;

@@ -173,51 +173,6 @@ namespace Mivenia.Mobil.Model
         }
 
         /// <summary>
-        /// One swatch-card order line. The property name DocumnentNo must stay as spelled, since
-        /// the serialized field name follows it. HeaderId is 0 for the first line of a new order;
-        /// the backend returns the header id in reply and later lines carry it.
-        /// </summary>
-        public class AddKartelaOrder
-        {
-            public string DocumnentNo { get; set; }
-            public string AccCode { get; set; }
-            /// <summary>
-            /// The fabric measurements FPus through FWidth are decimals parsed from the string
-            /// fields of OrderKartelaResult, and are 0 when the source string was empty.
-            /// </summary>
-            public Decimal FPus { get; set; }
-            public string FComposition { get; set; }
-            public Decimal FFine { get; set; }
-            public Decimal FRawWeight { get; set; }
-            public Decimal FRawWidth { get; set; }
-            public Decimal FWeight { get; set; }
-            public Decimal FWidth { get; set; }
-            public string SpecialCode { get; set; }
-            public string LineDesc { get; set; }
-            public Decimal Qty { get; set; }
-            public Int32 CompanyId { get; set; }
-            public Int32 InventoryId { get; set; }
-            public Int32 WarehouseCode { get; set; }
-            /// <summary>
-            /// 1-based position of the line within the order, counted on the device.
-            /// </summary>
-            public Int32 ItemOrderNo { get; set; }
-            public Int32 HeaderId { get; set; }
-            public string Desc { get; set; }
-        }
-
-        /// <summary>
-        /// Photo attached to an order header; Photo holds the raw bytes of the captured image file.
-        /// </summary>
-        public class OrderAttachment
-        {
-            public Int32 HeaderId { get; set; }
-            public byte[] Photo { get; set; }
-            public string Description{ get; set; }
-            public Int32 UserId { get; set; }
-        }
-
-        /// <summary>
         /// AccCode is nullable, so a price record can be posted without an account.
         /// </summary>
         public class PricingRecordNewRecord

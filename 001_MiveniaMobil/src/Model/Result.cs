@@ -52,7 +52,7 @@ namespace Mivenia.Mobil.Model
         /// <summary>
         /// The wrapper types take every field in one constructor and have no parameterless one.
         /// </summary>
-        public SerialProductInfoWithSelfResult(bool isSuccess, string message, string errorMessage, SerialProductInfoWithSelf data, int totalCount)
+        public SerialProductInfoWithSelfResult(bool isSuccess, string message, string errorMessage, SerialProductInfoWithSelf data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -85,7 +85,7 @@ namespace Mivenia.Mobil.Model
     /// </summary>
     public class stringResult
     {
-        public stringResult(bool isSuccess, string message, string errorMessage, string data, int totalCount)
+        public stringResult(bool isSuccess, string message, string errorMessage, string data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -113,7 +113,7 @@ namespace Mivenia.Mobil.Model
 
     public class TaxOfficeListResult
     {
-        public TaxOfficeListResult(bool isSuccess, string message, string errorMessage, List<TaxOffice> data, int totalCount)
+        public TaxOfficeListResult(bool isSuccess, string message, string errorMessage, List<TaxOffice> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -149,7 +149,7 @@ namespace Mivenia.Mobil.Model
 
     public class WarehouseListResult
     {
-        public WarehouseListResult(bool isSuccess, string message, string errorMessage, List<Warehouse> data, int totalCount)
+        public WarehouseListResult(bool isSuccess, string message, string errorMessage, List<Warehouse> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -182,7 +182,7 @@ namespace Mivenia.Mobil.Model
 
     public class WarehouseLocationResult
     {
-        public WarehouseLocationResult(bool isSuccess, string message, string errorMessage, List<WarehouseLocation> data, int totalCount)
+        public WarehouseLocationResult(bool isSuccess, string message, string errorMessage, List<WarehouseLocation> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -220,7 +220,7 @@ namespace Mivenia.Mobil.Model
 
     public class WorkOrderListResult
     {
-        public WorkOrderListResult(bool isSuccess, string message, string errorMessage, List<WorkOrder> data, int totalCount)
+        public WorkOrderListResult(bool isSuccess, string message, string errorMessage, List<WorkOrder> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -268,7 +268,7 @@ namespace Mivenia.Mobil.Model
 
     public class _134ImriResult
     {
-        public _134ImriResult(bool isSuccess, string message, string errorMessage, _134Imri data, int totalCount)
+        public _134ImriResult(bool isSuccess, string message, string errorMessage, _134Imri data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -289,7 +289,7 @@ namespace Mivenia.Mobil.Model
     /// </summary>
     public class _134InsertResult
     {
-        public _134InsertResult(bool isSuccess, string message, string errorMessage, _134Result data, int totalCount)
+        public _134InsertResult(bool isSuccess, string message, string errorMessage, _134Result data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -333,7 +333,7 @@ namespace Mivenia.Mobil.Model
 
     public class _134SubTypeListResult
     {
-        public _134SubTypeListResult(bool isSuccess, string message, string errorMessage, List<_134SubType> data, int totalCount)
+        public _134SubTypeListResult(bool isSuccess, string message, string errorMessage, List<_134SubType> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -360,7 +360,7 @@ namespace Mivenia.Mobil.Model
 
     public class _140DeleteR
     {
-        public _140DeleteR(bool isSuccess, string message, string errorMessage, _140Delete data, int totalCount)
+        public _140DeleteR(bool isSuccess, string message, string errorMessage, _140Delete data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -400,7 +400,7 @@ namespace Mivenia.Mobil.Model
 
     public class _140ImrListResult
     {
-        public _140ImrListResult(bool isSuccess, string message, string errorMessage, List<_140Imr> data, int totalCount)
+        public _140ImrListResult(bool isSuccess, string message, string errorMessage, List<_140Imr> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -418,7 +418,7 @@ namespace Mivenia.Mobil.Model
 
     public class _140ImrResult
     {
-        public _140ImrResult(bool isSuccess, string message, string errorMessage, _140Imr data, int totalCount)
+        public _140ImrResult(bool isSuccess, string message, string errorMessage, _140Imr data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -439,7 +439,7 @@ namespace Mivenia.Mobil.Model
     /// </summary>
     public class _140ImrUpdateResult
     {
-        public _140ImrUpdateResult(bool isSuccess, string message, string errorMessage, bool data, int totalCount)
+        public _140ImrUpdateResult(bool isSuccess, string message, string errorMessage, bool data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -457,7 +457,7 @@ namespace Mivenia.Mobil.Model
 
     public class _140InsertResult
     {
-        public _140InsertResult(bool isSuccess, string message, string errorMessage, _140Result data, int totalCount)
+        public _140InsertResult(bool isSuccess, string message, string errorMessage, _140Result data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -508,7 +508,7 @@ namespace Mivenia.Mobil.Model
 
     public class _140SerialListResult
     {
-        public _140SerialListResult(bool isSuccess, string message, string errorMessage, List<_140SerialList> data, int totalCount)
+        public _140SerialListResult(bool isSuccess, string message, string errorMessage, List<_140SerialList> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -546,7 +546,7 @@ namespace Mivenia.Mobil.Model
 
     public class _200SerialReceiptListResult
     {
-        public _200SerialReceiptListResult(bool isSuccess, string message, string errorMessage, List<_200SerialReceiptList> data, int totalCount)
+        public _200SerialReceiptListResult(bool isSuccess, string message, string errorMessage, List<_200SerialReceiptList> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;
@@ -568,7 +568,7 @@ namespace Mivenia.Mobil.Model
     /// </summary>
     public class _DictionaryListResult
     {
-        public _DictionaryListResult(bool isSuccess, string message, string errorMessage, List<Dictionary<string, decimal>> data, int totalCount)
+        public _DictionaryListResult(bool isSuccess, string message, string errorMessage, List<Dictionary<string, decimal>> data, int totalCount = 0)
         {
             IsSuccess = isSuccess;
             Message = message;

@@ -36,7 +36,9 @@ namespace Mivenia.Mobil.Model.PostModel
 
     /// <summary>
     /// Sample card (kartela) order line; HeaderId is int here although the column is bigint, so ids
-    /// above int.MaxValue cannot be sent.
+    /// above int.MaxValue cannot be sent. The property name DocumnentNo must stay as spelled, since
+    /// the serialized field name follows it. HeaderId is 0 for the first line of a new order;
+    /// the backend returns the header id in reply and later lines carry it.
     /// </summary>
     public class AddKartelaOrder
     {
@@ -45,10 +47,17 @@ namespace Mivenia.Mobil.Model.PostModel
         public string AccCode { get; set; } // nvarchar(30)
         public int WarehouseCode { get; set; } // int
         public string DocumnentNo { get; set; } // nvarchar(30)
+        /// <summary>
+        /// 1-based position of the line within the order, counted on the device.
+        /// </summary>
         public int ItemOrderNo { get; set; } // int
         public int InventoryId { get; set; } // int
         public int UnitId { get; set; } // int
         public decimal Qty { get; set; } // decimal
+        /// <summary>
+        /// The fabric measurements FPus through FWidth are decimals parsed from the string
+        /// fields of OrderKartelaResult, and are 0 when the source string was empty.
+        /// </summary>
         public decimal FWidth { get; set; } // decimal
         public decimal FWeight { get; set; } // decimal
         public decimal FRawWidth { get; set; } // decimal
@@ -70,6 +79,7 @@ namespace Mivenia.Mobil.Model.PostModel
         public int HeaderId { get; set; } // bigint
         public int UserId { get; set; } // int
         public byte[] Photo { get; set; } // image
+        public string Description { get; set; }
     }
 
     /// <summary>
@@ -128,6 +138,10 @@ namespace Mivenia.Mobil.Model.PostModel
         public OrderLinePost OrderLinePost { get; set; } = new OrderLinePost();
     }
 
+    /// <summary>
+    /// Filter sent to the sales-person report service; also carries the same values to the detail
+    /// page.
+    /// </summary>
     public class RprSalesPersonFilter
     {
         public int UserId { get; set; } // int

@@ -1,0 +1,28 @@
+// Stand-in for ZXing.Net.Mobile.Forms (not served by the package registry): the scanner view and
+// its overlay. With no camera here, Scan hands a read code to the page as the camera would.
+using Xamarin.Forms;
+
+namespace ZXing.Net.Mobile.Forms
+{
+    public class ZXingScannerView : View
+    {
+        public delegate void ScanResultDelegate(ZXing.Result result);
+
+        public event ScanResultDelegate OnScanResult;
+
+        public bool IsScanning { get; set; }
+        public bool IsAnalyzing { get; set; }
+
+        public void Scan(string text)
+        {
+            if (IsScanning && IsAnalyzing)
+                OnScanResult?.Invoke(new ZXing.Result(text, null, null, BarcodeFormat.CODE_128));
+        }
+    }
+
+    public class ZXingDefaultOverlay : Grid
+    {
+        public bool ShowFlashButton { get; set; }
+        public string BottomText { get; set; }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using ConsoleDevice;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MiveniaMobil.Tests
+{
+    /// <summary>One test's world: the API stand-in on a free loopback port, a fresh phone data folder
+    /// and the app started through MainActivity on the console device.</summary>
+    public sealed class Session : IDisposable
+    {
+        readonly WebApplication _api;
+        readonly string _home = Path.Combine(Path.GetTempPath(), "mivenia-" + Guid.NewGuid().ToString("N"));
+
+        public Phone Phone { get; private set; }
+        public int Port { get; }
+        public string Screen { get; private set; }
+
+        public Session()
+        {
+            Directory.CreateDirectory(_home);
+            Environment.SetEnvironmentVariable("HOME", _home);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_home, "data"));
+            _api = MiveniaApi.Program.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            _api.StartAsync().GetAwaiter().GetResult();
+            var address = _api.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
+            Port = new Uri(address).Port;
+            Phone = Phone.Start();
+            Screen = Phone.Screen();
+        }
+
+        /// <summary>Runs commands as the user would, one a line; returns the screen after the last.</summary>
+        public string Do(params string[] commands)
+        {
+            foreach (var command in commands)
+                Screen = Phone.Do(command);
+            return Screen;
+        }
+
+        /// <summary>The Login drawer's server settings pointing at the API stand-in.</summary>
+        public Session PointAtServer() 
+        {
+            Do("tap btnSetting", "pick picProtocol Http", "type txtAdress 127.0.0.1", $"type txtPort {Port}", "tap Kaydet", "Tamam");
+            return this;
+        }
+
+        public Session SignIn(string user = "ali", string password = "1234")
+        {
+            Do($"type UserName {user}", $"type Password {password}", "tap Giriş");
+            Assert.Contains("Kısayollar", Screen);
+            return this;
+        }
+
+        /// <summary>Closes the app and starts it again on the same phone data.</summary>
+        public void Restart()
+        {
+            Phone.Dispose();
+            Phone = Phone.Start();
+            Screen = Phone.Screen();
+        }
+
+        public void Dispose()
+        {
+            Phone.Dispose();
+            _api.StopAsync().GetAwaiter().GetResult();
+            try { Directory.Delete(_home, true); } catch (IOException) { }
+        }
+    }
+}
