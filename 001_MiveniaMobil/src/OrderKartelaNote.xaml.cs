@@ -1,6 +1,5 @@
-using Mivenia.Mobil.Model;
 using Mivenia.Mobil.Model.PostModel;
-using System;
+using Mivenia.Mobil.Service;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -11,6 +10,10 @@ namespace Mivenia.Mobil
     public partial class OrderKartelaNote : ContentPage
     {
         /// <summary>
+        /// One service instance per page; every save from this page goes through it.
+        /// </summary>
+        ManageService _service = new ManageService();
+        /// <summary>
         /// The header that notes are added to and listed for; it must be non-zero, which
         /// OrderKartela checks before opening this page.
         /// </summary>
@@ -18,45 +21,45 @@ namespace Mivenia.Mobil
         public OrderKartelaNote(int headerId)
         {
             InitializeComponent();
-            this.HeaderId = headerId;
-        }
-        private void Grid_Clicked(object sender, EventArgs e)
-        {
-            Frame senderFrame = sender as Frame;
-            totalCount.IsVisible = false;
-            totalCount.IsVisible = true;
+
+            HeaderId = headerId;
         }
 
-        private async void button_Clicked(object sender, EventArgs e)
+        private async void Button_Clicked(object sender, System.EventArgs e)
         {
-            if (!String.IsNullOrEmpty(Note.Text))
+            // Only null or empty text is refused; whitespace-only notes pass and are saved.
+            if (!string.IsNullOrEmpty(txtNote.Text))
             {
-                IsBusy = true;
-                loginLoadings.IsRunning = true;
-                var model = new AddOrderNote
+                // The note is attributed to whichever user the local database marks as default.
+                var user = await App.Database.GetDefaultUser();
+
+                OrderNote orderNote = new OrderNote();
+                orderNote.HeaderId = HeaderId;
+                orderNote.Note = txtNote.Text;
+                orderNote.UserId = user.DefultID;
+
+                var res = await _service.OrderNoteInsert(orderNote);
+
+                if (res.IsSuccess)
                 {
-                    HeaderId = this.HeaderId,
-                    NoteDesc = Note.Text
-                };
-                var result = await service.AddOrderNote(model);
-                if (result.IsSuccess)
-                {
-                    // The page is closed before the toast shows the backend's message.
-                    await this.Navigation.PopModalAsync();
-                    await this.DisplayToastAsync(result.Data, 3000);
+                    await this.DisplayToastAsync("Not Başarıyla Kaydedildi", 3000);
+                    // The page is expected to be shown modally; closing happens only after the
+                    // toast finishes.
+                    await Navigation.PopModalAsync();
                 }
                 else
                 {
-                    await DisplayAlert("Hata", result.ErrorMessage, "Tamam");
+                    await DisplayAlert("Hata", "Not Kaydedilemedi", "Tamam");
                 }
-                loginLoadings.IsRunning = false;
-                IsBusy = false;
             }
             else
             {
-                await DisplayAlert("Eksik Bilgi", "Lütfen Not Giriniz", "Tamam");
+                await DisplayAlert("Eksik Bilgi", "Lütfen Bir Not Giriniz", "Tamam");
+                // Focus returns to the editor after the alert is dismissed.
+                txtNote.Focus();
             }
-           
+
+
         }
 
         /// <summary>
@@ -66,7 +69,7 @@ namespace Mivenia.Mobil
         {
             IsBusy = true;
             loginLoadings.IsRunning = true;
-            var result = await service.GetOrderNote(this.HeaderId);
+            var result = await _service.GetOrderNote(this.HeaderId);
             listView.ItemsSource = result.Data;
             loginLoadings.IsRunning = false;
             IsBusy = false;

@@ -129,7 +129,7 @@ namespace Mivenia.Mobil
                 if(result.IsSuccess)
                 {
                     await DisplayAlert("Başarılı", "Görev Başarıyla Tamamlandı", "Tamam");
-                    SampleListResult sample = await _service.GetSampleList(UserId, true);
+                    SampleListResult sample = await _service.GetSampleList(UserId, false);
                     if (sample.IsSuccess)
                     {
                         DataList.ItemsSource = sample.Data;

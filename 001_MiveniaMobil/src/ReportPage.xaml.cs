@@ -32,9 +32,13 @@ namespace Mivenia.Mobil
       ReportList.ItemsSource = SetMenus;
     }
 
-    private void ReportList_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+    private async void ReportList_ItemSelected(object sender, SelectedItemChangedEventArgs e)
     {
-
+      MainMenuModel menu = e.SelectedItem as MainMenuModel;
+      if (menu != null && menu.Param == "StockRapor")
+      {
+        await Navigation.PushModalAsync(new RrpStockPage());
+      }
     }
   }
 }

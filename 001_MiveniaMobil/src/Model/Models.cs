@@ -568,6 +568,24 @@ namespace Mivenia.Mobil.Model
         public int TotalCount { get; set; }
     }
 
+    public class OrderNoteListResult
+    {
+        public OrderNoteListResult(bool isSuccess, string message, string errorMessage, List<PostModel.OrderNote> data, int totalCount = 0)
+        {
+            IsSuccess = isSuccess;
+            Message = message;
+            ErrorMessage = errorMessage;
+            Data = data;
+            TotalCount = totalCount;
+        }
+
+        public bool IsSuccess { get; set; }
+        public string Message { get; set; }
+        public string ErrorMessage { get; set; }
+        public List<PostModel.OrderNote> Data { get; set; }
+        public int TotalCount { get; set; }
+    }
+
     public class OrderShareResult
     {
         public OrderShareResult(bool isSuccess, string message, string errorMessage, OrderShare data, int totalCount = 0)

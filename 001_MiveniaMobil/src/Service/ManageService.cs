@@ -490,6 +490,19 @@ namespace Mivenia.Mobil.Service
 
             return new stringResult(false, "Server Bağlantı Hatası", "Server Erişlemedi", "");
         }
+        public async Task<OrderNoteListResult> GetOrderNote(int headerId)
+        {
+            var client = new HttpClient();
+            client.BaseAddress = new Uri(await getBaseUrl());
+            client.DefaultRequestHeaders.Add("Accept", "application/json");
+            var response = await client.GetAsync($"api/Order/Kartela/Note/List?headerId={headerId.ToString()}");
+            if (response.IsSuccessStatusCode)
+            {
+                var content = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OrderNoteListResult>(content);
+            }
+            return new OrderNoteListResult(false, "Server Bağlantı Hatası", "Server Erişlemedi", null);
+        }
         public async Task<ForexResultList> GetForexList()
         {
             var client = new HttpClient();
