@@ -232,7 +232,8 @@ namespace ConsoleDevice
 
         static string Caption(Element e) => e switch
         {
-            Button b => b.Text,
+            Button b => string.IsNullOrEmpty(b.Text) ? Source(b.ImageSource) : b.Text,
+            ImageButton i => Source(i.Source),
             Label l => l.Text,
             Entry en => string.IsNullOrEmpty(en.Text) ? en.Placeholder : en.Text,
             SearchBar s => s.Placeholder,
@@ -293,6 +294,11 @@ namespace ConsoleDevice
                         case SfNumericTextBox numeric: numeric.SendCompleted(); break;
                         default: throw new InvalidOperationException("Enter'a basılacak alan değil");
                     }
+                    break;
+                case "tap" when rest.StartsWith("#") && int.TryParse(rest.Substring(1), out var number):
+                    var rows = All(((ContentPage)page).Content, true).FirstOrDefault(e => e is ListView || e is ItemsView)
+                        ?? throw new InvalidOperationException("Ekranda liste yok");
+                    Tap(page, rows is ListView list ? ((ITemplatedItemsView<Cell>)list).TemplatedItems[number - 1] : RowViews((ItemsView)rows)[number - 1]);
                     break;
                 case "tap":
                     Tap(page, Find(page, rest));
@@ -393,7 +399,6 @@ namespace ConsoleDevice
                 var rowMatches = swipe.Content != null && (All(swipe.Content, true).Any(e => string.Equals(Caption(e)?.Trim(), row, StringComparison.CurrentCultureIgnoreCase))
                     || (int.TryParse(row.TrimStart('#'), out rowNumber) && RowNumber(swipe) == rowNumber));
                 if (!rowMatches) continue;
-                ((IMenuItemController)item).Activate();
                 item.OnInvoked();
                 return;
             }

@@ -58,6 +58,13 @@ namespace MiveniaMobil.Tests
             return this;
         }
 
+        /// <summary>Puts a page on a free home shortcut slot (1 to 6) and opens it.</summary>
+        public string OpenShortcut(string title, int slot = 1)
+        {
+            Do("tap Kısayol Ekle", $"pick picMenuList {title}", $"pick picMenuOrder {slot - 1}", "tap Kaydet");
+            return Do($"tap {title}");
+        }
+
         /// <summary>Closes the app and starts it again on the same phone data.</summary>
         public void Restart()
         {
