@@ -44,9 +44,10 @@ namespace Mivenia.Mobil
 
         }
 
-        private void btnFinish_Clicked(object sender, EventArgs e)
+        private async void btnFinish_Clicked(object sender, EventArgs e)
         {
-
+            await DisplayAlert("Sonlandırma Başarılı", "Fiş No:" + RecepitNumber, "Tamam");
+            await Navigation.PopAsync();
         }
 
         private void txtBarcode_Focused(object sender, FocusEventArgs e)

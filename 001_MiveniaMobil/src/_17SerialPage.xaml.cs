@@ -18,7 +18,7 @@ namespace Mivenia.Mobil
         public bool ShelfControl { get; set; }
         public bool ShelfFix { get; set; }
         public string SelectShelfId { get; set; }
-        public ManageService _service { get; set; }
+        public ManageService _service { get; set; } = new ManageService();
 
         /// <summary>
         /// Copies the selection from the setup page once, before InitializeComponent; later changes
@@ -52,9 +52,9 @@ namespace Mivenia.Mobil
             }
         }
 
-        private void txtSerialBarcode_Completed(object sender, EventArgs e)
+        private async void txtSerialBarcode_Completed(object sender, EventArgs e)
         {
-
+            await GetSerialBarcode();
         }
 
         private void txtSerialBarcode_TextChanged(object sender, TextChangedEventArgs e)

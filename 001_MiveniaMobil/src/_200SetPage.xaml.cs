@@ -141,7 +141,7 @@ namespace Mivenia.Mobil
         {
             // The indicator is hidden again on both the success and error paths.
             loadings.IsVisible = true;
-            var getBarcode = txtBarcode.Text;
+            var getBarcode = barcode;
             var serialResult = await _service.AddSerialProduct((int)HeaderId, getBarcode, _SelectWarehouseOut, _SelectShelfCode, UserId);
             if (serialResult.IsSuccess)
             {

@@ -37,7 +37,7 @@ namespace ConsoleDevice
                 var lines = new List<string>();
                 var title = string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title;
                 lines.Add("══ " + title + " ══");
-                var tools = page.ToolbarItems.Where(t => t.IsEnabled).Select(t => "{" + (t.Text ?? Name(page, t)) + "}").ToList();
+                var tools = page.ToolbarItems.Where(t => t.IsEnabled).Select(t => "{" + (string.IsNullOrEmpty(t.Text) ? Name(page, t) ?? Source(t.IconImageSource) : t.Text) + "}").ToList();
                 if (tools.Count > 0) lines.Add(string.Join(" ", tools));
                 if (page is ContentPage content && content.Content != null)
                     lines.AddRange(Render(page, content.Content));
@@ -244,9 +244,28 @@ namespace ConsoleDevice
             _ => null
         };
 
-        /// <summary>A control by its x:Name (a field of the page), else by its text or placeholder.</summary>
+        /// <summary>The rows of the page's lists: the root view of each, in order.</summary>
+        List<Element> ListRowRoots(Page page) => All(((ContentPage)page).Content, true)
+            .Where(e => e is ListView || e is ItemsView).ToList()
+            .SelectMany(e => e is ListView list ? ((ITemplatedItemsView<Cell>)list).TemplatedItems.Cast<Element>() : RowViews((ItemsView)e)).ToList();
+
+        /// <summary>A control by its x:Name (a field of the page), else by its text or placeholder;
+        /// ROW/NAME finds it inside the list row numbered #N or showing ROW.</summary>
         Element Find(Page page, string key)
         {
+            var slash = key.LastIndexOf('/');
+            if (slash > 0 && !key.StartsWith("/"))
+            {
+                var rowKey = key.Substring(0, slash);
+                var name = key.Substring(slash + 1);
+                var rows = ListRowRoots(page);
+                var row = rowKey.StartsWith("#") && int.TryParse(rowKey.Substring(1), out var n) && n >= 1 && n <= rows.Count ? rows[n - 1]
+                    : rows.FirstOrDefault(r => All(r, true).Any(e => Caption(e)?.IndexOf(rowKey, StringComparison.CurrentCultureIgnoreCase) >= 0));
+                if (row != null)
+                    return All(row, true).FirstOrDefault(e => e.StyleId == name || string.Equals(Caption(e)?.Trim(), name, StringComparison.CurrentCultureIgnoreCase))
+                        ?? throw new InvalidOperationException($"'{rowKey}' satırında '{name}' yok");
+            }
+
             var field = page.GetType().GetField(key, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
             if (field?.GetValue(page) is Element named) return named;
             var tool = page.ToolbarItems.FirstOrDefault(t => string.Equals(t.Text, key, StringComparison.CurrentCultureIgnoreCase));
@@ -396,7 +415,7 @@ namespace ConsoleDevice
                 if (item == null) continue;
                 var row = rest.Substring(0, rest.Length - item.Text.Length - 1).Trim();
                 var rowNumber = 0;
-                var rowMatches = swipe.Content != null && (All(swipe.Content, true).Any(e => string.Equals(Caption(e)?.Trim(), row, StringComparison.CurrentCultureIgnoreCase))
+                var rowMatches = swipe.Content != null && (All(swipe.Content, true).Any(e => Caption(e)?.IndexOf(row, StringComparison.CurrentCultureIgnoreCase) >= 0)
                     || (int.TryParse(row.TrimStart('#'), out rowNumber) && RowNumber(swipe) == rowNumber));
                 if (!rowMatches) continue;
                 item.OnInvoked();

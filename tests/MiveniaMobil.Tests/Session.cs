@@ -23,12 +23,19 @@ namespace MiveniaMobil.Tests
         public int Port { get; }
         public string Screen { get; private set; }
 
-        public Session()
+        /// <param name="seedChange">Changes the seed file's text before the server loads it.</param>
+        public Session(Func<string, string> seedChange = null)
         {
             Directory.CreateDirectory(_home);
+            string seed = null;
+            if (seedChange != null)
+            {
+                seed = Path.Combine(_home, "seed.json");
+                File.WriteAllText(seed, seedChange(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"))));
+            }
             Environment.SetEnvironmentVariable("HOME", _home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_home, "data"));
-            _api = MiveniaApi.Program.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            _api = MiveniaApi.Program.Create(new[] { "--urls", "http://127.0.0.1:0" }, seed);
             _api.StartAsync().GetAwaiter().GetResult();
             var address = _api.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
             Port = new Uri(address).Port;
@@ -42,6 +49,13 @@ namespace MiveniaMobil.Tests
             foreach (var command in commands)
                 Screen = Phone.Do(command);
             return Screen;
+        }
+
+        /// <summary>Checks that the screen shows each text, showing the screen when it does not.</summary>
+        public void Sees(params string[] texts)
+        {
+            foreach (var text in texts)
+                Assert.True(Screen.Contains(text), $"Ekranda '{text}' yok:\n{Screen}");
         }
 
         /// <summary>The Login drawer's server settings pointing at the API stand-in.</summary>
