@@ -269,7 +269,8 @@ namespace Mivenia.Mobil
         //varian fatura adresi seçili ise
         private void _varintShipAdress_SelectedIndexChanged(object sender, EventArgs e)
         {
-            
+            var getAdress = (AccountAdress)(sender as Picker).SelectedItem;
+            this.SelectVarintAccountAdress = getAdress.RecId;
         }
 
 
@@ -280,6 +281,8 @@ namespace Mivenia.Mobil
         //variant alt cari kodu fatura bilgileri.
         private void _varintSubCurrAccAdress_SelectedIndexChanged(object sender, EventArgs e)
         {
+            var getAdress = (AccountAdress)(sender as Picker).SelectedItem;
+            this.SelectVariantSubAccountAdress = getAdress.RecId;
         }
 
         private void _varintWarehouse_SelectedIndexChanged(object sender, EventArgs e)

@@ -37,6 +37,8 @@ namespace ConsoleDevice
 
         void Loop()
         {
+            // The phone is set up in Turkish: numbers, dates and upper case follow tr-TR.
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("tr-TR");
             SetSynchronizationContext(this);
             foreach (var action in _queue.GetConsumingEnumerable())
             {

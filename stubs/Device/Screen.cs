@@ -262,7 +262,7 @@ namespace ConsoleDevice
                 var row = rowKey.StartsWith("#") && int.TryParse(rowKey.Substring(1), out var n) && n >= 1 && n <= rows.Count ? rows[n - 1]
                     : rows.FirstOrDefault(r => All(r, true).Any(e => Caption(e)?.IndexOf(rowKey, StringComparison.CurrentCultureIgnoreCase) >= 0));
                 if (row != null)
-                    return All(row, true).FirstOrDefault(e => e.StyleId == name || string.Equals(Caption(e)?.Trim(), name, StringComparison.CurrentCultureIgnoreCase))
+                    return All(row, true).FirstOrDefault(e => e.StyleId == name || e.GetType().Name == name || string.Equals(Caption(e)?.Trim(), name, StringComparison.CurrentCultureIgnoreCase))
                         ?? throw new InvalidOperationException($"'{rowKey}' satırında '{name}' yok");
             }
 

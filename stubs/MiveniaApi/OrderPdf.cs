@@ -38,12 +38,13 @@ namespace MiveniaApi
             return builder.Build();
         }
 
-        /// <summary>The standard font writes Latin-1 only: Turkish letters lose their marks.</summary>
+        /// <summary>The standard font writes plain ASCII only: letters lose their marks.</summary>
         static string Plain(string text)
         {
-            var map = new Dictionary<char, char> { ['ı'] = 'i', ['İ'] = 'I', ['ş'] = 's', ['Ş'] = 'S', ['ğ'] = 'g', ['Ğ'] = 'G' };
             var sb = new StringBuilder();
-            foreach (var ch in text ?? "") sb.Append(map.TryGetValue(ch, out var m) ? m : ch > 255 ? '?' : ch);
+            foreach (var ch in (text ?? "").Replace('ı', 'i').Normalize(NormalizationForm.FormD))
+                if (CharUnicodeInfo.GetUnicodeCategory(ch) != UnicodeCategory.NonSpacingMark)
+                    sb.Append(ch < 128 ? ch : '?');
             return sb.ToString();
         }
     }

@@ -33,8 +33,16 @@ namespace MiveniaApi
 
         public int NextId() => ++LastId;
 
+        /// <summary>The last number given to each kind of slip or order.</summary>
+        public Dictionary<string, int> Numbers { get; set; } = new();
+
         /// <summary>The next slip or order number of a kind, such as 140-000001.</summary>
-        public string NextNumber(string kind) => $"{kind}-{Slips.Count(s => s.Kind == kind) + Orders.Count(o => o.Kind == kind) + 1:000000}";
+        public string NextNumber(string kind)
+        {
+            Numbers.TryGetValue(kind, out var last);
+            Numbers[kind] = ++last;
+            return $"{kind}-{last:000000}";
+        }
 
         public static Store Load(string path) => JsonSerializer.Deserialize<Store>(File.ReadAllText(path));
 

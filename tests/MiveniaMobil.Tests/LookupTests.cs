@@ -47,15 +47,15 @@ namespace MiveniaMobil.Tests
             using var s = new Session();
             s.PointAtServer().SignIn().OpenShortcut("Satış Temsilci Raporu");
             s.Do("date picStartDate 2026-11-01", "date picEndDate 2026-12-31", "pick picForex TL", "tap Çalıştır");
-            Assert.Contains("2048.00", s.Screen);
-            Assert.Contains("2257.60", s.Screen);
+            Assert.Contains("2048,00", s.Screen);
+            Assert.Contains("2257,60", s.Screen);
             s.Do("swipe #1 Detay");
             Assert.Contains("136-000001", s.Screen);
             Assert.Contains("136-000002", s.Screen);
             s.Do("back", "pick picProject Yaz 2027 Koleksiyonu", "pick picForex TL", "tap Çalıştır");
             Assert.Contains("Proje Adı: Yaz 2027 Koleksiyonu", s.Screen);
-            Assert.Contains("2200.00", s.Screen);
-            Assert.DoesNotContain("2257.60", s.Screen);
+            Assert.Contains("2200,00", s.Screen);
+            Assert.DoesNotContain("2257,60", s.Screen);
         }
 
         [Fact]

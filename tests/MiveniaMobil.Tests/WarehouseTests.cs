@@ -24,16 +24,16 @@ namespace MiveniaMobil.Tests
             s.Do("Tamam", "pick _140Warehouse Merkez Depo", "type _140AccCode 999", "tap Devam");
             s.Sees("Cari Hesap Kodunu Kontrol Ediniz");
             s.Do("Tamam", "type _140AccCode 120.001", "tap Devam", "type txtBarcode IMRI401", "enter txtBarcode");
-            s.Sees("Pamuk Poplin Kumaş", "P-2401", "[txtKilo: 250.00]");
+            s.Sees("Pamuk Poplin Kumaş", "P-2401", "[txtKilo: 250,00]");
             s.Do("type txtKilo 300", "tap Kaydet");
             s.Sees("Miktar Yetersiz");
             s.Do("Tamam", "type txtBarcode IMRI401", "enter txtBarcode", "type txtKilo 20", "type txtMiktar 1", "tap Kaydet",
                 "type txtBarcode IMRI402", "enter txtBarcode", "type txtKilo 10", "type txtMiktar 1", "tap Kaydet", "tap İşlem Detayı");
             s.Sees("Kod:KMS-100", "Kod:KMS-200");
             s.Do("type KMS-100/txtKioQty 15", "tap KMS-100/btnUpdate", "swipe KMS-200 Sil", "Tamam", "tap X", "type txtBarcode IMRI401", "enter txtBarcode");
-            s.Sees("[txtKilo: 235.00]");
+            s.Sees("[txtKilo: 235,00]");
             s.Do("type txtBarcode IMRI402", "enter txtBarcode");
-            s.Sees("[txtKilo: 180.00]");
+            s.Sees("[txtKilo: 180,00]");
             s.Do("tap İşlemi Sonlandır");
             s.Sees("Fiş No:140-000001");
         }
@@ -45,7 +45,7 @@ namespace MiveniaMobil.Tests
             s.Do("pick _140AccesCode Kumaş", "pick _140Warehouse Merkez Depo", "tap Devam", "type txtBarcode IMRI401", "enter txtBarcode", "type txtKilo 50", "tap Kaydet", "back");
             s.Sees("Fişi Sonlandırmadan Çıkarsanız Yapılan İşlemler Silenecektir");
             s.Do("Evet", "tap Devam", "type txtBarcode IMRI401", "enter txtBarcode");
-            s.Sees("[txtKilo: 250.00]");
+            s.Sees("[txtKilo: 250,00]");
         }
 
         [Fact]
@@ -59,7 +59,7 @@ namespace MiveniaMobil.Tests
             s.Do("Tamam", "type İE-1001/EntryQty 20", "tap İE-1001/btnOrderQty");
             s.Sees("Ekleme İşlemi Başarılı");
             s.Do("Tamam", "tap Kaydet", "tap Kaydet", "type txtBarcode IMRI401", "enter txtBarcode", "tap Seç");
-            s.Sees("İE-1001 · ModelBasic Tişört · Renk :Beyaz · Beden :M · Order Miktar:40.0");
+            s.Sees("İE-1001 · ModelBasic Tişört · Renk :Beyaz · Beden :M · Order Miktar:40,0");
         }
 
         [Fact]
