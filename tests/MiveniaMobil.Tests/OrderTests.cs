@@ -122,7 +122,7 @@ namespace MiveniaMobil.Tests
         public void CustomerOrder_Held_IsListedAndReopens_WithItsAddress_AndBackDeletes()
         {
             using var s = CustomerOrder();
-            s.Do("type txtBarcode AKS-010", "enter txtBarcode", "type Qty 2", "tap btnKaydet", "tap İşlem Beklemeye Al", "tap Sipariş Devam");
+            s.Do("tap barcodeRead", "scan AKS-010", "type Qty 2", "tap btnKaydet", "tap İşlem Beklemeye Al", "tap Sipariş Devam");
             s.Sees("136-000003");
             using var http = new HttpClient();
             Assert.Contains("\"CurrAccAdress\":202", http.GetStringAsync($"http://127.0.0.1:{s.Port}/api/Order/Wait/List?userId=1").GetAwaiter().GetResult());

@@ -75,7 +75,7 @@ namespace MiveniaMobil.Tests
         /// <summary>Puts a page on a free home shortcut slot (1 to 6) and opens it.</summary>
         public string OpenShortcut(string title, int slot = 1)
         {
-            Do("tap Kısayol Ekle", $"pick picMenuList {title}", $"pick picMenuOrder {slot - 1}", "tap Kaydet");
+            Do("tap Kısayol Ekle", $"pick picMenuList {title}", $"pick picMenuOrder {slot}", "tap Kaydet");
             return Do($"tap {title}");
         }
 

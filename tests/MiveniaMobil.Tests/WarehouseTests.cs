@@ -42,7 +42,7 @@ namespace MiveniaMobil.Tests
         public void Slip140ByLot_BackWithLines_DeletesTheSlip()
         {
             using var s = LotSlip("140 - Üretime Çıkış Fişi");
-            s.Do("pick _140AccesCode Kumaş", "pick _140Warehouse Merkez Depo", "tap Devam", "type txtBarcode IMRI401", "enter txtBarcode", "type txtKilo 50", "tap Kaydet", "back");
+            s.Do("pick _140AccesCode Kumaş", "pick _140Warehouse Merkez Depo", "tap Devam", "tap barcodeRead", "scan IMRI401", "type txtKilo 50", "tap Kaydet", "back");
             s.Sees("Fişi Sonlandırmadan Çıkarsanız Yapılan İşlemler Silenecektir");
             s.Do("Evet", "tap Devam", "type txtBarcode IMRI401", "enter txtBarcode");
             s.Sees("[txtKilo: 250,00]");
