@@ -39,7 +39,7 @@ namespace MiveniaApi
                     if (x == null) return Envelope.Fail("Seri bulunamadı: " + serialCode);
                     if (x.WarehouseId != warehouseId || x.Qty <= 0) return Envelope.Fail("Seri bu depoda değil");
                     if (!string.Equals(s.Item(x.ItemId).MaterialKind, accessCode, StringComparison.OrdinalIgnoreCase)) return Envelope.Fail("Malzeme türü uyuşmuyor");
-                    if (OnOpenSlip(s, x)) return Envelope.Fail("Seri başka bir açık fişte");
+                    if (OnOpenSlip(s, x)) return Envelope.Fail("Seri açık bir fişte zaten var");
                     return Envelope.Ok(SerialInfo(s, x));
                 }
             });

@@ -99,6 +99,9 @@ namespace MiveniaMobil.Tests
             s.Sees("Okutulan Seri  |  1", "Okutulan Miktar  |  50");
             s.Do("type txtSerialBarcode SR000002", "type txtSerialBarcode SR000003");
             s.Sees("Okutulan Seri  |  3");
+            s.Do("type txtSerialBarcode SR000001");
+            s.Sees("Seri açık bir fişte zaten var");
+            s.Do("Tamam");
             s.Do("type txtSerialBarcode SR999999");
             s.Sees("Seri bulunamadı");
             s.Do("Tamam", "tap deleteItem", "type txtSerialBarcode SR000002");
@@ -175,6 +178,9 @@ namespace MiveniaMobil.Tests
             s.Sees("Seçilen Depo İle Ayarlanan Sayım Depoları Farklı");
             s.Do("Tamam", "pick _0Warehouse Merkez Depo", "pick _0ActiveCount SYM-2026-01", "tap Devam", "type txtBarcode SR000001", "enter txtBarcode", "tap Sayım Okut");
             s.Sees("Toplam Sayım Miktarı  |  1");
+            s.Do("type txtBarcode SR000001", "enter txtBarcode", "tap Sayım Okut");
+            s.Sees("Seri bu sayımda zaten okutuldu");
+            s.Do("Tamam");
             s.Do("tap serialItem", "type txtBarcode SR000002", "enter txtBarcode");
             s.Sees("Toplam Sayım Miktarı  |  2");
             s.Do("tap serialItem", "tap deleteItem", "type txtBarcode SR000001", "enter txtBarcode");
