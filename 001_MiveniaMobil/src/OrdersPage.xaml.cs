@@ -270,7 +270,7 @@ namespace Mivenia.Mobil
         private void _varintShipAdress_SelectedIndexChanged(object sender, EventArgs e)
         {
             var getAdress = (AccountAdress)(sender as Picker).SelectedItem;
-            this.SelectVarintAccountAdress = getAdress.RecId;
+            this.SelectVarintAccountAdress = getAdress?.RecId ?? 0;
         }
 
 
@@ -282,7 +282,7 @@ namespace Mivenia.Mobil
         private void _varintSubCurrAccAdress_SelectedIndexChanged(object sender, EventArgs e)
         {
             var getAdress = (AccountAdress)(sender as Picker).SelectedItem;
-            this.SelectVariantSubAccountAdress = getAdress.RecId;
+            this.SelectVariantSubAccountAdress = getAdress?.RecId ?? 0;
         }
 
         private void _varintWarehouse_SelectedIndexChanged(object sender, EventArgs e)

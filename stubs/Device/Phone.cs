@@ -1,10 +1,8 @@
 // The phone: a console device that starts the head's launcher activity the way Android would, shows
 // the page on top as text and takes a user's taps and typing as commands.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -87,8 +85,6 @@ namespace ConsoleDevice
         public T OnUi<T>(Func<T> func) => _ui.Invoke(func);
 
         /// <summary>The page on top: the last modal if one is open, else the navigation's current page.</summary>
-        public Page Top => _ui.Invoke(FindTop);
-
         Page FindTop()
         {
             var main = _app.MainPage;

@@ -1,6 +1,5 @@
 // What the phone shows (the page on top as text) and what a user's hands do on it.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -8,7 +7,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
 using Xamarin.Forms;
-using Syncfusion.SfNavigationDrawer.XForms;
 using Syncfusion.SfNumericTextBox.XForms;
 using Syncfusion.SfDataGrid.XForms;
 using Syncfusion.XForms.BadgeView;
