@@ -17,6 +17,8 @@ namespace MiveniaMobil.Tests
         public void Slip140ByLot_ChecksSetup_SavesLines_EditsDetail_AndFinishes()
         {
             using var s = LotSlip("140 - Üretime Çıkış Fişi");
+            s.Do("tap search.png", "type AccSearch atlas", "enter AccSearch", "swipe ATLAS TEKSTİL Seç");
+            s.Sees("[_140AccCode: 120.001]");
             s.Do("tap Devam");
             s.Sees("Lütfen Bir Malzeme Türü Seçiniz");
             s.Do("Tamam", "pick _140AccesCode Kumaş", "tap Devam");
@@ -70,8 +72,10 @@ namespace MiveniaMobil.Tests
             s.Sees("Lütfen Bir Cari Seçiniz");
             s.Do("Tamam", "pick _134SubRecipt Fason Dikim", "type _134AccCode 320.001", "tap Devam", "type txtBarcode IMRI403", "enter txtBarcode");
             s.Sees("Metal Düğme");
+            s.Do("type txtKilo 100", "type txtMiktar 2", "tap Kaydet", "back", "Evet", "tap Devam", "type txtBarcode IMRI403", "enter txtBarcode");
+            s.Sees("[txtKilo: 500,00]");
             s.Do("type txtKilo 100", "type txtMiktar 2", "tap Kaydet", "tap İşlemi Sonlandır");
-            s.Sees("Fiş No:134-000001");
+            s.Sees("Fiş No:134-000002");
         }
 
         [Fact]
