@@ -1,3 +1,4 @@
+// Part of the back-end stand-in (stubs/MiveniaApi): the order PDF its share link points at.
 using System.Globalization;
 using System.Text;
 using UglyToad.PdfPig.Content;

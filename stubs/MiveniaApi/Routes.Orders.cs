@@ -1,3 +1,4 @@
+// Part of the back-end stand-in (stubs/MiveniaApi): swatch-card and customer orders, currencies, projects.
 namespace MiveniaApi
 {
     public static partial class Routes

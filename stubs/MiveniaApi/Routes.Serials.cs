@@ -1,3 +1,4 @@
+// Part of the back-end stand-in (stubs/MiveniaApi): 140 by serial, 17 and 200 serial slips, serial counts.
 namespace MiveniaApi
 {
     public static partial class Routes

@@ -1,3 +1,4 @@
+// Part of the back-end stand-in (stubs/MiveniaApi): warehouses, shelves, 140/134 slips by lot, work orders.
 namespace MiveniaApi
 {
     public static partial class Routes

@@ -1,3 +1,4 @@
+// Part of the back-end stand-in (stubs/MiveniaApi): users, settings, tasks, the sales report and accounts.
 using System.Globalization;
 
 namespace MiveniaApi

@@ -1,3 +1,4 @@
+// Part of the back-end stand-in (stubs/MiveniaApi): the in-memory store loaded from seed.json.
 using System.Text.Json;
 
 namespace MiveniaApi
