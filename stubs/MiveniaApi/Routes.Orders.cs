@@ -276,10 +276,10 @@ namespace MiveniaApi
                     int removed;
                     if (variant != null)
                     {
-                        removed = order.Lines.Sum(l => l.Variants.RemoveAll(v => v.VariantId == variant.VariantRecId));
-                        foreach (var line in order.Lines.Where(l => l.Variants.Count > 0 || l.ItemId == item.RecId).ToList())
-                            line.Qty = line.Variants.Sum(v => v.Qty);
-                        order.Lines.RemoveAll(l => l.ItemId == item.RecId && l.Qty == 0);
+                        var lines = order.Lines.Where(l => l.Variants.Any(v => v.VariantId == variant.VariantRecId)).ToList();
+                        removed = lines.Sum(l => l.Variants.RemoveAll(v => v.VariantId == variant.VariantRecId));
+                        lines.ForEach(l => l.Qty = l.Variants.Sum(v => v.Qty));
+                        order.Lines.RemoveAll(l => lines.Contains(l) && l.Variants.Count == 0);
                     }
                     else removed = order.Lines.RemoveAll(l => l.ItemId == item.RecId);
                     return removed == 0 ? Envelope.Fail("Silme Başarısız", "Ürün siparişte bulunamadı") : Envelope.Ok(Totals(s, order));

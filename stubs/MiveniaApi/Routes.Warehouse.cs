@@ -158,7 +158,6 @@ namespace MiveniaApi
             {
                 lock (s)
                 {
-                    var lot = s.Lots.FirstOrDefault(l => l.RecId == reciptItemId);
                     return Envelope.Ok(s.WorkOrders.Where(w => w.ItemId == inventroyId && w.Qty > 0)
                         .Select(w => new { w.RecId, w.OrderNo, InventoryId = w.ItemId, w.ModelName, w.Variant1, w.Variant2, w.Variant1Name, w.Qty, NewQty = 0m }).ToList());
                 }
