@@ -277,6 +277,7 @@ namespace Mivenia.Mobil
             var item = e.SelectedItem as MainMenuModel;
             if (item != null)
             {
+                MainMenuList.SelectedItem = null;
                 if (item.Param == "Settings")
                 {
                     PageSettingMenu settingsPage = new PageSettingMenu();

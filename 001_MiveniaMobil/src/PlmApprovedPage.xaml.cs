@@ -49,8 +49,8 @@ namespace Mivenia.Mobil
         {
             if (!string.IsNullOrEmpty(this.SearchSample.Text))
             {
-                // Matching is a case-sensitive substring test on SampleCode only.
-                var filter = GetSampleList.Where(x => x.SampleCode.Contains(this.SearchSample.Text)).ToList();
+                // Matching is a case-sensitive substring test on SampleCode or OrderNo.
+                var filter = GetSampleList.Where(x => x.SampleCode.Contains(this.SearchSample.Text) || x.OrderNo.Contains(this.SearchSample.Text)).ToList();
                 this.DataList.ItemsSource = filter;
             }
             else

@@ -56,9 +56,7 @@ namespace Mivenia.Mobil
         }
         private void EntryQty_Unfocused(object sender, Syncfusion.SfNumericTextBox.XForms.FocusEventArgs e)
         {
-            var item = (Syncfusion.SfNumericTextBox.XForms.SfNumericTextBox)sender;
-            // Commas become dots so the value reads as a decimal number.
-            item.Value = item.Value.ToString().Replace(",", ".");
+
         }
         private async void btnOrderQty_Clicked(object sender, EventArgs e)
         {

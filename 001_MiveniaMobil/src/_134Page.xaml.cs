@@ -149,6 +149,7 @@ namespace Mivenia.Mobil
             if (OldQty >= postData.Qty && OldPacQty >= postData.PackegedQty)
             {
                 var result = await service._134Insert(postData);
+                _selectWorkOrder = null;
                 if (result.IsSuccess)
                 {
                     // The server returns the header id, and later lines are posted with it so they

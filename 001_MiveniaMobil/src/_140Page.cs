@@ -109,8 +109,8 @@ namespace Mivenia.Mobil
 			postData.AccessCode = AccessCode;
 			postData.WarehouseLocationId = WarehouseLocationId;
 			postData.AccCode = AccCode;
-			// This is the list chosen in the last work-order pick. It is not cleared after a save,
-			// so the next line reuses it unless a new non-empty pick replaces it.
+			// This is the list chosen in the last work-order pick. It is cleared once the line is
+			// sent, so the next line goes without work orders unless a new pick is made.
 			postData.SelectWorkOrder = _selectWorkOrder;
 			postData.PartyNo = txtPartiNo.Text;
 			// Both limits are taken from the last scan: OldQty and OldPacQty are set in
@@ -120,6 +120,7 @@ namespace Mivenia.Mobil
 			{
 
 				var result = await service._140Insert(postData);
+				_selectWorkOrder = null;
 
 				if (result.IsSuccess)
 				{
@@ -279,9 +280,7 @@ namespace Mivenia.Mobil
 
 		private void txtKilo_Unfocused(object sender, Syncfusion.SfNumericTextBox.XForms.FocusEventArgs e)
 		{
-			// Comma decimals are rewritten with a dot, so the value converts whatever the device
-			// culture is. For example, "12,5" becomes "12.5".
-			txtKilo.Value = txtKilo.Value.ToString().Replace(",", ".");
+
 		}
 
 		private void deleteItem_Clicked(object sender, EventArgs e)

@@ -96,11 +96,6 @@ namespace Mivenia.Mobil
                 loadingGrid.IsVisible = false;
             }
         }
-        private async void ItemList_Clicked(object sender, EventArgs e)
-        {
-            await DisplayAlert("Hata", "Silme İşleminde Hata", "Tamam");
-        }
-
         private async void btnModalClose_Clicked(object sender, EventArgs e)
         {
             await Navigation.PopModalAsync();

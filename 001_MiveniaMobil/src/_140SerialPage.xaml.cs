@@ -313,13 +313,10 @@ namespace Mivenia.Mobil
                         txtSerialBarcode.Focus();
                         // The totals are taken from the service reply rather than adjusted here. A
                         // key that is missing gives 0.
-                        decimal totalQty = getInfo.Data.Where(x => x.ContainsKey("TotalQty")).Select(x => x["TotalQty"]).FirstOrDefault();
-                        decimal totlaCount = getInfo.Data.Where(x => x.ContainsKey("TotalCount")).Select(x => x["TotalCount"]).FirstOrDefault();
-                        txtCountSerial.Text = totlaCount.ToString();
-                        // Unlike other paths, this is formatted without "#.##", and TotalCount and
-                        // TotalCountQty are not updated, so the next insert or delete counts from
-                        // the older values.
-                        txtCountQty.Text = totalQty.ToString();
+                        TotalCountQty = getInfo.Data.Where(x => x.ContainsKey("TotalQty")).Select(x => x["TotalQty"]).FirstOrDefault();
+                        TotalCount = (int)getInfo.Data.Where(x => x.ContainsKey("TotalCount")).Select(x => x["TotalCount"]).FirstOrDefault();
+                        txtCountSerial.Text = TotalCount.ToString();
+                        txtCountQty.Text = TotalCountQty.ToString("#.##");
                         txtCode.Text = "";
                         txtColorCode.Text = "";
                         txtInventoryName.Text = "";

@@ -92,11 +92,18 @@ namespace Mivenia.Mobil
             if (!string.IsNullOrEmpty(txtSerialBarcode.Text))
             {
                 // Stores are passed as out then in; a failed result only shows ErrorMessage,
-                // success updates no label here.
+                // success shows the found serial in the labels.
                 SerialProductInfoWithSelfResult model = await _service.Get17SerialBarcode(SelectWarehouseOut, SelectWarehouseIn, txtSerialBarcode.Text, SelectAccess);
                 if (model.IsSuccess == false)
                 {
                     await DisplayAlert("Barkod Okunamadı", model.ErrorMessage, "Tamam");
+                }
+                else
+                {
+                    lblSerialCode.Text = model.Data.SerialCode;
+                    lblInventroyCode.Text = model.Data.InventoryCode;
+                    lblInventroyName.Text = model.Data.InventoryName;
+                    lblColor.Text = model.Data.ColorName;
                 }
             }
             else

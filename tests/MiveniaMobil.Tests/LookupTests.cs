@@ -92,7 +92,7 @@ namespace MiveniaMobil.Tests
             s.Do("Tamam");
             Assert.Contains("MDL-101", s.Screen);
             Assert.DoesNotContain("NMN-", s.Screen);
-            s.Do("tap Bitmiş Görevler");
+            s.Do("tap Bitmiş Görevler", "type SearchSample ORD-5001", "enter SearchSample");
             Assert.Contains("MDL-100", s.Screen);
         }
 
@@ -101,7 +101,7 @@ namespace MiveniaMobil.Tests
         {
             using var s = new Session();
             s.PointAtServer().SignIn();
-            s.Do("tap drawerToggle", "tap Rapor İşlemleri", "tap #1");
+            s.Do("tap drawerToggle", "tap Rapor İşlemleri", "back", "tap Rapor İşlemleri", "tap #1");
             Assert.Contains("══ RrpStockPage ══", s.Screen);
         }
     }

@@ -29,10 +29,13 @@ namespace MiveniaMobil.Tests
             s.Sees("Pamuk Poplin Kumaş", "P-2401", "[txtKilo: 250,00]");
             s.Do("type txtKilo 300", "tap Kaydet");
             s.Sees("Miktar Yetersiz");
-            s.Do("Tamam", "type txtBarcode IMRI401", "enter txtBarcode", "type txtKilo 20", "type txtMiktar 1", "tap Kaydet",
+            s.Do("Tamam", "type txtBarcode IMRI401", "enter txtBarcode", "type txtKilo 20,5", "type txtMiktar 1", "tap Kaydet",
                 "type txtBarcode IMRI402", "enter txtBarcode", "type txtKilo 10", "type txtMiktar 1", "tap Kaydet", "tap İşlem Detayı");
-            s.Sees("Kod:KMS-100", "Kod:KMS-200");
-            s.Do("type KMS-100/txtKioQty 15", "tap KMS-100/btnUpdate", "swipe KMS-200 Sil", "Tamam", "tap X", "type txtBarcode IMRI401", "enter txtBarcode");
+            s.Sees("Kod:KMS-100", "Kod:KMS-200", "[20,5]");
+            s.Do("type KMS-100/txtKioQty 15", "tap KMS-100/btnUpdate", "swipe KMS-200 Sil");
+            Assert.DoesNotContain("Silme İşleminde Hata", s.Screen);
+            Assert.DoesNotContain("KMS-200", s.Screen);
+            s.Do("tap X", "type txtBarcode IMRI401", "enter txtBarcode");
             s.Sees("[txtKilo: 235,00]");
             s.Do("type txtBarcode IMRI402", "enter txtBarcode");
             s.Sees("[txtKilo: 180,00]");
@@ -62,6 +65,9 @@ namespace MiveniaMobil.Tests
             s.Sees("Ekleme İşlemi Başarılı");
             s.Do("Tamam", "tap Kaydet", "tap Kaydet", "type txtBarcode IMRI401", "enter txtBarcode", "tap Seç");
             s.Sees("İE-1001 · ModelBasic Tişört · Renk :Beyaz · Beden :M · Order Miktar:40,0");
+            s.Do("back", "type txtKilo 2,5", "tap Seç", "type İE-1002/EntryQty 2,5", "tap İE-1002/btnOrderQty", "tap Kaydet",
+                "type txtBarcode IMRI401", "enter txtBarcode", "type txtKilo 10", "tap Kaydet", "type txtBarcode IMRI401", "enter txtBarcode", "tap Seç");
+            s.Sees("İE-1001 · ModelBasic Tişört · Renk :Beyaz · Beden :M · Order Miktar:40,0", "Order Miktar:37,5");
         }
 
         [Fact]
@@ -110,11 +116,13 @@ namespace MiveniaMobil.Tests
             s.Sees("Seri bulunamadı");
             s.Do("Tamam", "tap deleteItem", "type txtSerialBarcode SR000002");
             s.Sees("SR000002 Başarıyla Listeden Silindi");
-            s.Do("tap deleteItem", "tap updateQty", "type EntryQty 10", "tap updateQty");
-            s.Sees("Miktar Güncellendi");
+            s.Do("tap deleteItem", "tap updateQty", "type EntryQty 12,5", "tap updateQty");
+            s.Sees("Miktar Güncellendi", "Okutulan Miktar  |  62,5");
             s.Do("tap Fiş Detayı");
             s.Sees("SR000001", "SR000003");
-            s.Do("swipe SR000001 Sil", "back", "tap Fişi Sonlandır");
+            s.Do("back");
+            s.Sees("Okutulan Seri  |  2", "Okutulan Miktar  |  62,5");
+            s.Do("tap Fiş Detayı", "swipe SR000001 Sil", "back", "tap Fişi Sonlandır");
             s.Sees("Başarıyla Fişiniz Sonladırıldı. Fiş No:140S-000001");
         }
 
@@ -172,6 +180,7 @@ namespace MiveniaMobil.Tests
             s.Sees("Barkod Okunamadı");
             s.Do("Tamam", "type txtSerialBarcode SR000001", "enter txtSerialBarcode");
             Assert.DoesNotContain("Barkod Okunamadı", s.Screen);
+            s.Sees("Seri Barkod:  |  SR000001", "Ürün Kodu:  |  KMS-100", "Ürün Adı:  |  Pamuk Poplin Kumaş", "Renk:  |  Beyaz");
         }
 
         [Fact]
