@@ -333,6 +333,7 @@ namespace ConsoleDevice
                     {
                         case Switch toggle: toggle.IsToggled = !toggle.IsToggled; break;
                         case CheckBox check: check.IsChecked = !check.IsChecked; break;
+                        case Syncfusion.SfNavigationDrawer.XForms.SfNavigationDrawer drawer: drawer.ToggleDrawer(); break;
                     }
                     break;
                 case "date":

@@ -238,7 +238,7 @@ namespace MiveniaApi
                     var data = new
                     {
                         x.SerialId, x.SerialCode, InventoryCode = item.Code, InventoryName = item.Name, Qty = here ? x.Qty : 0, item.UnitId, item.UnitName,
-                        ReciptNumber = x.ReceivedQty.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)
+                        ReciptNumber = x.ReceivedQty.ToString("0.##", Tr)
                     };
                     return here ? Envelope.Ok(data) : new Envelope(true, "", "Seri bu depoda hareket görmemiş", "", data, 1);
                 }

@@ -17,6 +17,11 @@ namespace MiveniaApi
         /// <summary>A quantity as the phone sends it: with a comma or a point for decimals.</summary>
         static decimal Dec(string value) => decimal.Parse((value ?? "0").Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture);
 
+        /// <summary>The phone's culture: Turkish letters and a decimal comma, whatever culture this process has.</summary>
+        static readonly CultureInfo Tr = new CultureInfo("tr-TR");
+
+        static bool Has(string text, string part) => Tr.CompareInfo.IndexOf(text ?? "", part, CompareOptions.IgnoreCase) >= 0;
+
         static void MapUsers(WebApplication app, Store s)
         {
             app.MapGet("api/User/Login", (string username, string pass) =>
@@ -116,7 +121,7 @@ namespace MiveniaApi
                 lock (s)
                 {
                     var k = keyword ?? "";
-                    var rows = s.Accounts.Where(a => a.AccCode.Contains(k, StringComparison.CurrentCultureIgnoreCase) || (a.AccDesc ?? "").Contains(k, StringComparison.CurrentCultureIgnoreCase))
+                    var rows = s.Accounts.Where(a => Has(a.AccCode, k) || Has(a.AccDesc, k))
                         .Select(a => new { a.RecId, a.AccCode, a.AccDesc, a.InvoiceDist, a.InvoiceCity }).ToList();
                     return rows.Count == 0 ? Envelope.Fail("Cari bulunamadı") : Envelope.Ok(rows);
                 }
