@@ -153,7 +153,7 @@ namespace MiveniaApi
                     var district = s.Districts.FirstOrDefault(d => d.RecId == n.DistrincId)?.Name ?? "";
                     var account = new Account
                     {
-                        RecId = s.NextId(), AccDesc = n.AccountName.ToUpper(new CultureInfo("tr-TR")), InvoiceCity = city, InvoiceDist = district,
+                        RecId = s.NextId(), AccDesc = n.AccountName.ToUpper(Tr), InvoiceCity = city, InvoiceDist = district,
                         IsIndival = n.IsIndival, TaxNo = n.TaxNo, TaxOfficeId = n.TaxOfficeId, IdentityNo = n.IdentityNo,
                         TelNo = n.TelNo, Email = n.Email, CreatedBy = n.UserId, BusinessCard = n.BusinessCard
                     };
