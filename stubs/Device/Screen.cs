@@ -88,7 +88,7 @@ namespace ConsoleDevice
                     yield break;
                 case Picker picker:
                     var chosen = picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "-";
-                    yield return $"{Name(page, picker) ?? picker.Title} ▾ {chosen}   [{string.Join(" | ", picker.Items)}]";
+                    yield return $"{Name(page, picker) ?? picker.Title} ▾ {chosen}   [{string.Join(" | ", picker.Items)}]" + (picker.IsEnabled ? "" : " (kapalı)");
                     yield break;
                 case Switch toggle:
                     yield return $"{Name(page, toggle)}: {(toggle.IsToggled ? "açık" : "kapalı")}";
@@ -323,6 +323,7 @@ namespace ConsoleDevice
                 case "pick":
                     {
                         var picker = (Picker)Find(page, First(out var item));
+                        if (!picker.IsEnabled) throw new InvalidOperationException("Liste kapalı");
                         var index = picker.Items.IndexOf(picker.Items.FirstOrDefault(i => string.Equals(i, item, StringComparison.CurrentCultureIgnoreCase)));
                         if (index < 0 && !int.TryParse(item, out index)) throw new InvalidOperationException($"Listede '{item}' yok");
                         picker.SelectedIndex = index;

@@ -1,5 +1,6 @@
 // Stand-in for ZXing.Net.Mobile.Forms (not served by the package registry): the scanner view and
-// its overlay. With no camera here, Scan hands a read code to the page as the camera would.
+// its overlay. With no camera here, Scan hands a read code to the page as the camera would: a code
+// held in view is read again on each frame until the page stops analysing.
 using Xamarin.Forms;
 
 namespace ZXing.Net.Mobile.Forms
@@ -13,9 +14,12 @@ namespace ZXing.Net.Mobile.Forms
         public bool IsScanning { get; set; }
         public bool IsAnalyzing { get; set; }
 
+        /// <summary>Frames that see a code while it is held in front of the camera.</summary>
+        public const int FramesInView = 3;
+
         public void Scan(string text)
         {
-            if (IsScanning && IsAnalyzing)
+            for (int frame = 0; frame < FramesInView && IsScanning && IsAnalyzing; frame++)
                 OnScanResult?.Invoke(new ZXing.Result(text, null, null, BarcodeFormat.CODE_128));
         }
     }
