@@ -12,9 +12,9 @@ public class Database
     public Database(string dbPath)
     {
         _connection = new SQLiteAsyncConnection(dbPath, true);
-        _connection.CreateTableAsync<DefaultUser>();
-        _connection.CreateTableAsync<Settings>();
-        _connection.CreateTableAsync<MainMenu>();
+        _connection.CreateTableAsync<DefaultUser>().Wait();
+        _connection.CreateTableAsync<Settings>().Wait();
+        _connection.CreateTableAsync<MainMenu>().Wait();
     }
     public Task<DefaultUser> GetDefaultUser()
     {

@@ -194,7 +194,8 @@ namespace Mivenia.Mobil
                 bool answer = await DisplayAlert("Uygulamadan Çıkmak İstiyor Musunuz?", "", "Evet", "Hayır").ConfigureAwait(false);
                 if (answer)
                 {
-                    Process.GetCurrentProcess().CloseMainWindow();
+                    // A phone app has no main window to close, so the app's process is ended.
+                    Process.GetCurrentProcess().Kill();
                 }
             });
             return true;

@@ -102,9 +102,9 @@ namespace Mivenia.Mobil
                     // The picker is given the list even when the request fails, so it shows an
                     // empty list rather than nothing.
                     picTaxOffice.ItemsSource = taxOffices;
-                    picTaxOffice.IsEnabled = true;
 
                 }
+                picTaxOffice.IsEnabled = true;
             }
             else if (selectType.TypeId == 2)
             {
@@ -118,7 +118,9 @@ namespace Mivenia.Mobil
         private async void picCity_SelectedIndexChanged(object sender, EventArgs e)
         {
             var selectCity = (sender as Picker).SelectedItem as City;
-            SelectCity = selectCity.RecId;
+            // A reload of the city list clears the choice; no city means no district list.
+            SelectCity = selectCity == null ? 0 : selectCity.RecId;
+            if (selectCity == null) return;
             // Districts depend on the city, so they are fetched again for each new city selection.
             DistrinctListResult result = await service.GetDistrinct(selectCity.RecId);
             if (result.IsSuccess)
@@ -215,7 +217,7 @@ namespace Mivenia.Mobil
         private void picDistrinct_SelectedIndexChanged(object sender, EventArgs e)
         {
             var selectDistrinct = (sender as Picker).SelectedItem as Distrinct;
-            SelectDistrinct = selectDistrinct.RecId;
+            SelectDistrinct = selectDistrinct == null ? 0 : selectDistrinct.RecId;
         }
 
         private async void btnTakePhoto_Clicked(object sender, EventArgs e)
@@ -225,20 +227,20 @@ namespace Mivenia.Mobil
                 var photo = await MediaPicker.CapturePhotoAsync();
                 if (photo != null)
                 {
-                    var stream = await photo.OpenReadAsync();
-                    // The buffer is sized to the whole stream, and the photo is read with one call
-                    // into that buffer.
-                    byte[] byteArray = new byte[stream.Length];
-                    await stream.ReadAsync(byteArray, 0, (int)stream.Length);
+                    using var stream = await photo.OpenReadAsync();
+                    // The whole photo is read, however many reads the stream needs.
+                    var memory = new System.IO.MemoryStream();
+                    await stream.CopyToAsync(memory);
+                    byte[] byteArray = memory.ToArray();
                     TakeBusinessCard = byteArray;
                     // This stops OnAppearing from reloading the city list when the page shows
                     // again.
                     TakePhoto = true;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw;
+                await DisplayAlert("Hata", ex.Message, "Tamam");
             }
         }
     }

@@ -33,8 +33,8 @@ namespace Mivenia.Mobil
         /// </summary>
         public int HeaderId { get; set; }
         /// <summary>
-        /// Reset to 1 on every OnAppearing, which also runs on return from the modal detail, note
-        /// and scanner pages.
+        /// Set to 1 in OnAppearing while no line is saved yet; OnAppearing also runs on return from
+        /// the modal detail, note and scanner pages, where the numbering goes on.
         /// </summary>
         public int ItemOrderNo { get; set; }
         public ManageService service { get; set; } = new ManageService();
@@ -55,7 +55,7 @@ namespace Mivenia.Mobil
         protected override void OnAppearing()
         {
             IsBusy = false;
-            ItemOrderNo = 1;
+            if (HeaderId == 0) ItemOrderNo = 1;
         }
 
         private async void ToolbarItem_Clicked(object sender, EventArgs e)
@@ -174,11 +174,10 @@ namespace Mivenia.Mobil
                 btnKaydet.IsEnabled = true;
                 if (!String.IsNullOrEmpty(result.Data.Image))
                 {
-                    // The decoded bytes are wrapped in a single MemoryStream, and the factory
-                    // returns that same stream every time it is called.
+                    // The bytes are decoded once, and the factory returns a new stream over them
+                    // each time the image loads its source.
                     byte[] imageBytes = Convert.FromBase64String(result.Data.Image);
-                    Stream stream = new MemoryStream(imageBytes);
-                    ImageSource imageSource = ImageSource.FromStream(() => stream);
+                    ImageSource imageSource = ImageSource.FromStream(() => new MemoryStream(imageBytes));
                     Picture.Source = imageSource;
                 }
                 else
@@ -200,10 +199,10 @@ namespace Mivenia.Mobil
         private async void btnKaydet_Clicked(object sender, EventArgs e)
         {
             loginLoadings.IsRunning = true;
-            if (!String.IsNullOrEmpty(Qty.Text))
+            if (decimal.TryParse(Qty.Text, out decimal qty))
             {
-                // Throws on non-numeric text; a quantity of "0" passes this check.
-                PostInfo.Qty = Convert.ToDecimal(Qty.Text);
+                // Empty or non-numeric text is refused below; a quantity of "0" passes this check.
+                PostInfo.Qty = qty;
                 PostInfo.LineDesc = txtAciklama.Text;
                 var result = await service.AddLineOrderKartela(PostInfo);
                 if (result.IsSuccess)
@@ -253,7 +252,8 @@ namespace Mivenia.Mobil
             Device.BeginInvokeOnMainThread(async () =>
             {
                 // Leaving with saved lines asks the user first; confirming deletes the whole order
-                // on the backend and then pops the page, even if the delete failed.
+                // on the backend and then pops the page, even if the delete failed, whose error is
+                // shown first.
                 if (HeaderId > 0)
                 {
                     var answer = await DisplayAlert("Durum!", "Fişi Sonlandırmadan Çıkarsanız Yapılan İşlemler Silenecektir", "Evet", "Hayır");
@@ -263,6 +263,10 @@ namespace Mivenia.Mobil
                         if (result.IsSuccess)
                         {
                             await DisplayAlert("Başarılı", "Fiş Başarıyla Silindi", "Tamam");
+                        }
+                        else
+                        {
+                            await DisplayAlert("Hata", result.ErrorMessage, "Tamam");
                         }
                         ordersPage.BackPage = true;
                         base.OnBackButtonPressed();
@@ -297,11 +301,12 @@ namespace Mivenia.Mobil
                     var photo = await Xamarin.Essentials.MediaPicker.CapturePhotoAsync();
                     if (photo != null)
                     {
-                        Stream stream = await photo.OpenReadAsync();
-                        // The whole picked image is read into memory; stream.Length is cast to
-                        // int, so the size is limited to int.MaxValue.
-                        byte[] byteArray = new byte[stream.Length];
-                        await stream.ReadAsync(byteArray, 0, (int)stream.Length);
+                        using Stream stream = await photo.OpenReadAsync();
+                        // The whole picked image is read into memory, however many reads the
+                        // stream needs.
+                        var memory = new MemoryStream();
+                        await stream.CopyToAsync(memory);
+                        byte[] byteArray = memory.ToArray();
                         var user = await App.Database.GetDefaultUser();
                         var attachment = new OrderAttachment();
                         // The uploader is the default local user from the app database.
@@ -325,9 +330,10 @@ namespace Mivenia.Mobil
                 }
                 loginLoadings.IsRunning = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw;
+                loginLoadings.IsRunning = false;
+                await DisplayAlert("Hata", ex.Message, "Tamam");
             }
         }
 

@@ -28,6 +28,9 @@ namespace Mivenia.Mobil
          // to the main thread.
          Device.BeginInvokeOnMainThread(async () =>
          {
+            // A code held in view is read on several frames; only the first read is handled.
+            if (!BarcodeScanner.IsAnalyzing) return;
+            BarcodeScanner.IsAnalyzing = false;
             await this.orderKartela.ProductInfo(result.Text);
             // Closes only after the order page's lookup finishes.
             await this.Navigation.PopModalAsync();

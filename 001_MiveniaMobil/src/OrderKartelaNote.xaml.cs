@@ -70,7 +70,14 @@ namespace Mivenia.Mobil
             IsBusy = true;
             loginLoadings.IsRunning = true;
             var result = await _service.GetOrderNote(this.HeaderId);
-            listView.ItemsSource = result.Data;
+            if (result.IsSuccess)
+            {
+                listView.ItemsSource = result.Data;
+            }
+            else
+            {
+                await DisplayAlert("Hata", result.ErrorMessage, "Tamam");
+            }
             loginLoadings.IsRunning = false;
             IsBusy = false;
         }

@@ -141,9 +141,9 @@ namespace Mivenia.Mobil
                 // shown items.
                 detailList = list;
                 DetailList.ItemsSource = list;
-                // Flags the calling page to recompute its totals; the totals frame on this page is
-                // not refreshed after a delete.
+                // Flags the calling page to recompute its totals, and refreshes this page's totals.
                 _page.CalcTotal = true;
+                await GetCalcTotal();
             }
             else
             {
@@ -169,9 +169,9 @@ namespace Mivenia.Mobil
                 if (result.IsSuccess)
                 {
                     await this.DisplayToastAsync("Güncelleme Başarılı");
-                    // As after a delete, only the calling page is flagged; this page's totals stay
-                    // as they were until it appears again.
+                    // As after a delete, the calling page is flagged and this page's totals refreshed.
                     _page.CalcTotal = true;
+                    await GetCalcTotal();
                 }
                 else
                 {

@@ -238,6 +238,11 @@ namespace Mivenia.Mobil
                 var getproductInfo = await service.GetProductInfo(barcode, CurrAccId, HeaderId);
                 if (getproductInfo.IsSuccess)
                 {
+                    // A new item starts with no variants and no matrix save, whatever an unsaved
+                    // earlier scan left behind.
+                    UseVariantList = new List<GetProductVariant>();
+                    VarinantSave = false;
+                    ChangeLotQty = false;
                     StockControl = getproductInfo.Data.StockControl;
                     SelectItemId = getproductInfo.Data.RecId;
                     lblInventoryCode.Text = "Ürün Kodu :" + getproductInfo.Data.InventoryCode;
@@ -408,12 +413,12 @@ namespace Mivenia.Mobil
             }
         }
         /// <summary>
-        /// The checks read the current Qty value, which is 1 after a normal scan. Only after that
-        /// is Qty replaced by the fixed quantity and the line sent.
+        /// The checks read the fixed quantity. Only after that is Qty replaced by the fixed
+        /// quantity and the line sent.
         /// </summary>
         public async Task SetStatic()
         {
-            var kparse = int.TryParse(Qty.Value.ToString(), out int getData);
+            var kparse = int.TryParse(Convert.ToString(StaticQty.Value), out int getData);
             if (kparse)
             {
                 if (getData != 0)
@@ -518,7 +523,7 @@ namespace Mivenia.Mobil
         /// </summary>
         private void LotQty_Completed(object sender, EventArgs e)
         {
-            if (LotQty.Value != "0")
+            if (Convert.ToDecimal(LotQty.Value) != 0)
             {
                 foreach (var item in UseVariantList)
                 {
@@ -542,7 +547,7 @@ namespace Mivenia.Mobil
         /// </summary>
         private void Qty_Completed(object sender, EventArgs e)
         {
-            if (Qty.Value != "0")
+            if (Convert.ToDecimal(Qty.Value) != 0)
             {
                 string colorName = lblColorName.Text;
                 string size = lblSizeName.Text;
@@ -717,6 +722,7 @@ namespace Mivenia.Mobil
                     await DisplayAlert("Stok Kontrol", "Miktar Stok Miktarından Fazla Olamaz", "Tamam");
 
                 }
+                loginLoadings.IsVisible = false;
 
 
             }
@@ -744,6 +750,10 @@ namespace Mivenia.Mobil
                         if (delResult.IsSuccess)
                         {
                             await DisplayAlert("Başarılı", "Fiş Başarıyla Silindi", "Tamam");
+                        }
+                        else
+                        {
+                            await DisplayAlert("Hata", delResult.ErrorMessage, "Tamam");
                         }
                         base.OnBackButtonPressed();
                         await Navigation.PopAsync();

@@ -16,6 +16,9 @@ namespace Mivenia.Mobil {
             // Scan results arrive off the UI thread, so the lookup and page pop must run on the
             // main thread.
             Device.BeginInvokeOnMainThread(async () => {
+                // A code held in view is read on several frames; only the first read is handled.
+                if (!BarcodeScanner.IsAnalyzing) return;
+                BarcodeScanner.IsAnalyzing = false;
                 await orderPage.getProductInfo(result.Text);
                 // Pop only after the lookup completes.
                 await Navigation.PopModalAsync();

@@ -165,7 +165,7 @@ namespace Mivenia.Mobil
         {
             var getWarehouse = (Warehouse)(sender as Picker).SelectedItem;
             // This handler stores only the warehouse id, which the submit step checks against 0.
-            this.SelectKartelaWarehouse = getWarehouse.RecId;
+            this.SelectKartelaWarehouse = getWarehouse?.RecId ?? 0;
         }
         //iki component'da aynı modal olduğu için arama işlemi hangi componet ile yapıldı kontrol edilip stringe atama yapılmaktadır.
         public async void Modal_Close(object sender, string value)
@@ -288,14 +288,14 @@ namespace Mivenia.Mobil
         private void _varintWarehouse_SelectedIndexChanged(object sender, EventArgs e)
         {
             var getWarehouse = (Warehouse)(sender as Picker).SelectedItem;
-            this.SelectVariantWarehouse = getWarehouse.RecId;
+            this.SelectVariantWarehouse = getWarehouse?.RecId ?? 0;
         }
 
         private async void _varintMoneyType_SelectedIndexChanged(object sender, EventArgs e)
         {
             var getForex = (Forex)(sender as Picker).SelectedItem;
             // The currency id is stored here so it can be passed to the order page with the rate.
-            this.SelectForexId = getForex.RecId;
+            this.SelectForexId = getForex?.RecId ?? 0;
             // The rate box is enabled only after a currency is chosen. The fetched rate then
             // overwrites any value typed earlier.
             this._txtForexRate.IsEnabled = true;
@@ -510,13 +510,13 @@ namespace Mivenia.Mobil
         {
             var getProject = (ProjectItem)(sender as Picker).SelectedItem;
             // ProjectId, not RecId, is what is passed on as the selected project.
-            this.SelectProject = getProject.ProjectId;
+            this.SelectProject = getProject?.ProjectId ?? 0;
         }
 
         private void salesPersonPic_SelectedIndexChanged(object sender, EventArgs e)
         {
             var getEmployee = (SalesEmployee)(sender as Picker).SelectedItem;
-            this.SelectEmployee = getEmployee.RecId;
+            this.SelectEmployee = getEmployee?.RecId ?? 0;
         }
 
         private async void bntOrderComplate_Clicked(object sender, EventArgs e)

@@ -26,6 +26,9 @@ namespace Mivenia.Mobil
 			// the main thread.
 			Device.BeginInvokeOnMainThread(async () =>
 			{
+				// A code held in view is read on several frames; only the first read is handled.
+				if (!BarcodeScanner.IsAnalyzing) return;
+				BarcodeScanner.IsAnalyzing = false;
 				_plmCheckPage.GetSearchBarcode = result.ToString();
 				await Navigation.PopModalAsync();
 			});

@@ -36,6 +36,9 @@ namespace Mivenia.Mobil
             // and closing this page are moved onto the main thread.
             Device.BeginInvokeOnMainThread( async () =>
             {
+                // A code held in view is read on several frames; only the first read is handled.
+                if (!BarcodeScanner.IsAnalyzing) return;
+                BarcodeScanner.IsAnalyzing = false;
                 _plmOrder.GetSearchBarcode = result.ToString();
                 // This page has to be opened modally for this to close it. The code is handed back
                 // before the scanner closes.

@@ -62,7 +62,11 @@ namespace Mivenia.Mobil
         public async Task GetForex()
         {
             var result = await service.GetForexList();          
-            picForex.ItemsSource =(System.Collections.IList) result.Data;
+            if (result.IsSuccess)
+            {
+                // On failure the picker keeps its old items.
+                picForex.ItemsSource =(System.Collections.IList) result.Data;
+            }
             
         }
 
@@ -108,7 +112,8 @@ namespace Mivenia.Mobil
         private void picProject_SelectedIndexChanged(object sender, EventArgs e)
         {
             ProjectItem project = (sender as Picker).SelectedItem as ProjectItem;
-            SelectProject = project;
+            // A reload of the list clears the choice, which goes back to the empty item.
+            SelectProject = project ?? new ProjectItem();
             // Choosing a project locks both date pickers for the rest of the page's life.
             picEndDate.IsEnabled = false;
             picStartDate.IsEnabled = false;
@@ -117,7 +122,7 @@ namespace Mivenia.Mobil
         private void picForex_SelectedIndexChanged(object sender, EventArgs e)
         {
             Forex forex = (sender as Picker).SelectedItem as Forex;
-            SelectForex = forex;
+            SelectForex = forex ?? new Forex();
         }
 
         private void reportItem_Invoked(object sender, EventArgs e)

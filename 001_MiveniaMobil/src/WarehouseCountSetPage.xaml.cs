@@ -35,6 +35,7 @@ namespace Mivenia.Mobil
             var serTrans = new ReceiptType { Type = 200, ReceiptName = "200 - Depo Dolaşım Fişi (Seri)" };
             var depoTrans = new ReceiptType { Type = 17, ReceiptName = "17 - Depolar Arası Transfer Fişi (Seri)" };
             var depoCount = new ReceiptType { Type = 0, ReceiptName = "Depo Sayım İşlemi (Seri)" };
+            Types.Clear();
             Types.Add(depoTrans);
             Types.Add(serTrans);
             Types.Add(depoCount);
@@ -108,6 +109,7 @@ namespace Mivenia.Mobil
                 var kumas = new AccessCode { Code = "FABRIC", Name = "Kumaş" };
                 var aksesyar = new AccessCode { Code = "TRIM", Name = "Aksesuar" };
                 var iplik = new AccessCode { Code = "YARN", Name = "İplik" };
+                accessList = new List<AccessCode>();
                 accessList.Add(kumas);
                 accessList.Add(aksesyar);
                 accessList.Add(iplik);
@@ -122,7 +124,7 @@ namespace Mivenia.Mobil
         public async Task Get0Elements()
         {
             var resultWarehouse = await service.GetWarehouse();
-            // Only the warehouse is reset here; the chosen count keeps its earlier value.
+            // The warehouse is reset here; the chosen count is reset when its list is reloaded.
             _SelectWarehouseCount = 0;
             if (resultWarehouse.IsSuccess)
             {
@@ -146,7 +148,8 @@ namespace Mivenia.Mobil
         private void _200WarehouseOut_SelectedIndexChanged(object sender, EventArgs e)
         {
             var _selectWareHouse = (Warehouse)(sender as Picker).SelectedItem;
-            _SelectWarehouseOut = _selectWareHouse.RecId;
+            // The item is null when a reload of the list clears the choice; that is stored as 0.
+            _SelectWarehouseOut = _selectWareHouse == null ? 0 : _selectWareHouse.RecId;
 
         }
 
@@ -169,19 +172,19 @@ namespace Mivenia.Mobil
         private void _17WarehouseOut_SelectedIndexChanged(object sender, EventArgs e)
         {
             var _selectWareHouse = (Warehouse)(sender as Picker).SelectedItem;
-            _SelectWarehouseOut = _selectWareHouse.RecId;
+            _SelectWarehouseOut = _selectWareHouse == null ? 0 : _selectWareHouse.RecId;
         }
 
         private void _17WarehouseIn_SelectedIndexChanged(object sender, EventArgs e)
         {
             var _selectWareHouse = (Warehouse)(sender as Picker).SelectedItem;
-            _SelectWarehouseIn = _selectWareHouse.RecId;
+            _SelectWarehouseIn = _selectWareHouse == null ? 0 : _selectWareHouse.RecId;
         }
 
         private void _17AccesCode_SelectedIndexChanged(object sender, EventArgs e)
         {
             var _code = (AccessCode)(sender as Picker).SelectedItem;
-            _SelectAccCode = _code.Code;
+            _SelectAccCode = _code == null ? "" : _code.Code;
         }
 
         private async void btn17Conti_Clicked(object sender, EventArgs e)
@@ -202,6 +205,12 @@ namespace Mivenia.Mobil
                             // Continue, right before the transfer page opens, so the page gets the
                             // current value.
                             var shelfCont = await service.GetShelfControl();
+                            // Without the setting the page is not opened.
+                            if (!shelfCont.IsSuccess)
+                            {
+                                await DisplayAlert("Hata", shelfCont.ErrorMessage, "Tamam");
+                                return;
+                            }
                             _ShelfControl = shelfCont.Data;
                             // The next page receives this page instead of separate values, so the
                             // selections and _ShelfControl must hold their final values before it
@@ -233,9 +242,9 @@ namespace Mivenia.Mobil
         private void _0Warehouse_SelectedIndexChanged(object sender, EventArgs e)
         {
             var _selectWareHouse = (Warehouse)(sender as Picker).SelectedItem;
-            _SelectWarehouseCount = _selectWareHouse.RecId;
+            _SelectWarehouseCount = _selectWareHouse == null ? 0 : _selectWareHouse.RecId;
             // The Code is kept next to RecId because the count check compares warehouse codes.
-            _SelectWarehouseCountCode = _selectWareHouse.Code;
+            _SelectWarehouseCountCode = _selectWareHouse == null ? null : _selectWareHouse.Code;
         }
 
         private async void btn0Conti_Clicked(object sender, EventArgs e)
@@ -274,10 +283,11 @@ namespace Mivenia.Mobil
         private void _0ActiveCount_SelectedIndexChanged(object sender, EventArgs e)
         {
             var _selectWareHouse = (SerialCountHeader)(sender as Picker).SelectedItem;
-            _SelectActiveCount = _selectWareHouse.Id;
+            // A reload of the count list clears the choice, which is stored as 0.
+            _SelectActiveCount = _selectWareHouse == null ? 0 : _selectWareHouse.Id;
             // The count's WarehouseCode is kept so Continue can check that it matches the chosen
             // warehouse.
-            _SelectActiveCountWarehouse = _selectWareHouse.WarehouseCode;
+            _SelectActiveCountWarehouse = _selectWareHouse == null ? null : _selectWareHouse.WarehouseCode;
         }
     }
 }

@@ -32,6 +32,7 @@ namespace Mivenia.Mobil
             Model.Tool.ReceiptType t140 = new Model.Tool.ReceiptType();
             t140.Type = 140;
             t140.ReceiptName = "140 - Üretime Çıkış Fişi (Seri)";
+            Types.Clear();
             Types.Add(t140);
 
             RecType.ItemsSource = Types;
@@ -143,6 +144,7 @@ namespace Mivenia.Mobil
                 var mal = new Model.Tool.AccessCode() { Code = "FABRIC", Name = "Kumaş" };
                 var akse = new Model.Tool.AccessCode() { Code = "TRIM", Name = "Aksesuar" };
                 var iplik = new Model.Tool.AccessCode() { Code = "YARN", Name = "İplik" };
+                accessList.Clear();
                 accessList.Add(mal);
                 accessList.Add(akse);
                 accessList.Add(iplik);

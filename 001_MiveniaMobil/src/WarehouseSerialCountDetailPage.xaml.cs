@@ -12,7 +12,7 @@ namespace Mivenia.Mobil
     public partial class WarehouseSerialCountDetailPage : ContentPage
     {
         public int HeaderId { get; set; }
-        public List<SerialCountDetail> SerialList { get; set; }
+        public List<SerialCountDetail> SerialList { get; set; } = new List<SerialCountDetail>();
         public int UserId { get; set; }
         public ManageService servis = new ManageService();
         /// <summary>

@@ -42,7 +42,7 @@ namespace Mivenia.Mobil
                 var defaultuser = await App.Database.GetDefaultUser();
                 UserId = defaultuser.DefultID;
                 var total = await servis.GetSerialCountTotal(HeaderId, defaultuser.DefultID);
-                txtTotal.Text = total.Data.ToString();
+                if (total.IsSuccess) txtTotal.Text = total.Data.ToString();
             }
             txtBarcode.Focus();
 
@@ -129,7 +129,7 @@ namespace Mivenia.Mobil
             {
                 // The delete response is not used for the total, so the total is fetched again.
                 var total = await servis.GetSerialCountTotal(HeaderId, UserId);
-                txtTotal.Text = total.Data.ToString();
+                if (total.IsSuccess) txtTotal.Text = total.Data.ToString();
                 txtStockCode.Text = "";
                 txtSerialCode.Text = "";
                 txtStockName.Text = "";

@@ -92,6 +92,7 @@ namespace Mivenia.Mobil
                 ReceiptName = "134 - Fason Çıkış İrsaliyesi",
             };
 
+            Types.Clear();
             Types.Add(d);
             Types.Add(d1);
             Types.Add(d2);
@@ -114,11 +115,11 @@ namespace Mivenia.Mobil
                 _140GetWarehouseParam();
                 _140WarehouseLocalx.IsVisible = _140WarehouseLocal;
                 _140WarehouseLocalText.IsVisible = _140WarehouseLocal;
+                _134Frame.IsVisible = false;
+                _17Frame.IsVisible = false;
                 // The frame is visible while this load is awaited, so its pickers appear empty
                 // until the service returns.
                 await Get140Elements();
-                _134Frame.IsVisible = false;
-                _17Frame.IsVisible = false;
             }
             else if (receipt.Type == 134)
             {
@@ -299,7 +300,8 @@ namespace Mivenia.Mobil
         {
             var picker = (Picker)sender;
             var warehouse = (Warehouse)picker.SelectedItem;
-            _140SelectWarehouse = warehouse.RecId;
+            // The item is null when a reload of the list clears the choice; that is stored as 0.
+            _140SelectWarehouse = warehouse == null ? 0 : warehouse.RecId;
             if (_140WarehouseLocal)
             {
                 // The old locations are dropped before the await so that a location from the
@@ -383,7 +385,7 @@ namespace Mivenia.Mobil
         {
             var picker = (Picker)sender;
             var warehouse = (Warehouse)picker.SelectedItem;
-            _134SelectWarehouse = warehouse.RecId;
+            _134SelectWarehouse = warehouse == null ? 0 : warehouse.RecId;
             if (_134WarehouseLocal)
             {
                 _134WarehouseLocalx.ItemsSource = null;
@@ -456,7 +458,7 @@ namespace Mivenia.Mobil
             var picker = (Picker)sender;
             var access = (_134SubType)picker.SelectedItem;
             // Convert.ToInt16 throws OverflowException when SubType is outside -32768..32767.
-            _134SelectSubType = Convert.ToInt16(access.SubType);
+            _134SelectSubType = access == null ? (short)0 : Convert.ToInt16(access.SubType);
         }
 
         private async void _17BtnAccSearch_Clicked(object sender, EventArgs e)
@@ -471,14 +473,14 @@ namespace Mivenia.Mobil
         {
             var picker = (Picker)sender;
             var warehouse = (Warehouse)picker.SelectedItem;
-            _17SelectWarehouseIn = warehouse.RecId;
+            _17SelectWarehouseIn = warehouse == null ? 0 : warehouse.RecId;
         }
 
         private void _17WarehouseOut_SelectedIndexChanged(object sender, EventArgs e)
         {
             var picker = (Picker)sender;
             var warehouse = (Warehouse)picker.SelectedItem;
-            _17SelectWarehouseOut = warehouse.RecId;
+            _17SelectWarehouseOut = warehouse == null ? 0 : warehouse.RecId;
         }
 
         /// <summary>

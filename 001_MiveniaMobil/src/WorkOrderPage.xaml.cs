@@ -64,13 +64,18 @@ namespace Mivenia.Mobil
             var param = (WorkOrder)btn.CommandParameter;
             if(param.NewQty != decimal.Zero)
             {
+                // A second tap on the same order replaces the amount taken from it before, so
+                // that amount is counted as remaining again.
+                var earlier = _selectWorkOrder.Find(x => x.RecId == param.RecId);
+                decimal remaining = EntryTotalQty + (earlier != null ? earlier.NewQty : decimal.Zero);
                 // An amount equal to the remaining quantity is accepted; the list is only handed
                 // back once the remainder reaches exactly zero.
-                if (EntryTotalQty >= param.NewQty)
+                if (remaining >= param.NewQty)
                 {
+                    _selectWorkOrder.Remove(earlier);
                     // Example: remaining 10, entries of 4 and then 6 leave 6 and then 0, which
                     // closes the page.
-                    EntryTotalQty -= Convert.ToDecimal(param.NewQty);
+                    EntryTotalQty = remaining - Convert.ToDecimal(param.NewQty);
                     var selectOrder = new SelectWorkOrder();
                     selectOrder.RecId = param.RecId;
                     selectOrder.NewQty = param.NewQty;

@@ -20,6 +20,9 @@ namespace Mivenia.Mobil
             // Hop to the main thread before touching navigation or the calling page.
             Device.BeginInvokeOnMainThread(async () =>
             {
+                // A code held in view is read on several frames; only the first read is handled.
+                if (!BarcodeScanner.IsAnalyzing) return;
+                BarcodeScanner.IsAnalyzing = false;
                 await page134.GetSearchBarcode(result.Text);
                 // Close only after the caller's search has finished.
                 await Navigation.PopModalAsync();

@@ -132,7 +132,15 @@ namespace Mivenia.Mobil
             _134ImriPost postData = new _134ImriPost();
             postData.lineId = ReadLine;
             postData.headerId = HeaderId;
-            postData.PackegedQty = Convert.ToInt32(txtMiktar.Text);
+            // A piece count that is empty, non-numeric or a decimal is refused before anything is
+            // sent.
+            if (!int.TryParse(txtMiktar.Text, out int packegedQty))
+            {
+                await this.DisplayAlert("Hata", "Lütfen Girilen Miktarı Kontrol Ediniz", "Tamam");
+                LoadingGrid.IsVisible = false;
+                return;
+            }
+            postData.PackegedQty = packegedQty;
             postData.Qty = Convert.ToDecimal(txtKilo.Value);
             postData.WarehouseId = WarehouseId;
             postData.ItemOrderNo = ItemOrderNo;

@@ -20,6 +20,9 @@ namespace Mivenia.Mobil
 	        // on it.
 	        Device.BeginInvokeOnMainThread(async () =>
 	        {
+	            // A code held in view is read on several frames; only the first read is handled.
+	            if (!BarcodeScanner.IsAnalyzing) return;
+	            BarcodeScanner.IsAnalyzing = false;
 	            await page140.GetSearchBarcode(result.Text);
 	            await Navigation.PopModalAsync();
 	        });

@@ -97,10 +97,15 @@ namespace Mivenia.Mobil
 			var postData = new _140ImrPost();
 			postData.lineId = ReadLine;
 			postData.headerId = HeaderId;
-			// Convert.ToInt32 throws if the roll count field holds non-numeric text or a decimal.
-			// An empty or null field converts to 0. The throw happens after LoadingGrid has been
-			// shown.
-			postData.PackegedQty = Convert.ToInt32(txtMiktar.Text);
+			// A roll count that is empty, non-numeric or a decimal is refused before anything is
+			// sent, and LoadingGrid is hidden again.
+			if (!int.TryParse(txtMiktar.Text, out int packegedQty))
+			{
+				await DisplayAlert("Hata", "Lütfen Girilen Miktarı Kontrol Ediniz", "Tamam");
+				LoadingGrid.IsVisible = false;
+				return;
+			}
+			postData.PackegedQty = packegedQty;
 			postData.Qty = Convert.ToDecimal(txtKilo.Value);
 			postData.WarehouseId = WarehouseId;
 			postData.ItemOrderNo = ItemOrderNo;

@@ -62,6 +62,7 @@ namespace Mivenia.Mobil
                 if (foundList.IsSuccess)
                 {
                     ItemsList.ItemsSource = foundList.Data;
+                    GetList = foundList.Data;
                 }
                 else
                 {

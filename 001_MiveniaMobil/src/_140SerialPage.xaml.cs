@@ -126,6 +126,7 @@ namespace Mivenia.Mobil
                 else
                 {
                     await DisplayAlert("Hata", getInfo.ErrorMessage, "Tamam");
+                    txtSerialBarcode.Text = "";
                 }
             }
             else
@@ -162,14 +163,20 @@ namespace Mivenia.Mobil
             loadings.IsVisible = false;
         }
 
+        /// <summary>
+        /// Enter submits a serial of another length; an 8-character one is already on its way
+        /// from TextChanged, and an empty box has nothing to send.
+        /// </summary>
         private async void txtSerialBarcode_Completed(object sender, EventArgs e)
         {
-            await GetSerial(txtSerialBarcode.Text);
+            if (!string.IsNullOrEmpty(txtSerialBarcode.Text) && txtSerialBarcode.Text.Length != 8)
+            {
+                await GetSerial(txtSerialBarcode.Text);
+            }
         }
 
         /// <summary>
-        /// A scan reaching exactly 8 characters is submitted without waiting for Completed. If
-        /// Completed also fires for the same text, GetSerial runs a second time.
+        /// A scan reaching exactly 8 characters is submitted without waiting for Completed.
         /// </summary>
         private async void txtSerialBarcode_TextChanged(object sender, TextChangedEventArgs e)
         {
@@ -214,6 +221,7 @@ namespace Mivenia.Mobil
             {
                 await DisplayAlert("Hata", getInfo.ErrorMessage, "Tamam");
                 txtSerialBarcode.Focus();
+                txtSerialBarcode.Text = "";
                 txtCode.Text = "";
                 txtColorCode.Text = "";
                 txtInventoryName.Text = "";
@@ -295,17 +303,19 @@ namespace Mivenia.Mobil
         /// </summary>
         private async void updateQty_Clicked(object sender, EventArgs e)
         {
+            // An empty box (a quantity of 0 is shown empty, or the user cleared it) counts as 0.
+            decimal.TryParse(Convert.ToString(EntryQty.Value), out decimal entryQty);
             if (LineId != 0)
             {
                 if (EntryQty.IsEnabled != true)
                 {
                     EntryQty.IsEnabled = true;
                     EntryQty.Focus();
-                    OldQty = Convert.ToDecimal(EntryQty.Value);
+                    OldQty = entryQty;
                 }
-                else if (OldQty >= Convert.ToDecimal(EntryQty.Value))
+                else if (OldQty >= entryQty)
                 {
-                    var getInfo = await _service.Set140QtyUpdate(LineId, TransId, Convert.ToDecimal(EntryQty.Value));
+                    var getInfo = await _service.Set140QtyUpdate(LineId, TransId, entryQty);
                     if (getInfo.IsSuccess)
                     {
                         await this.DisplayToastAsync("Miktar Güncellendi");

@@ -46,6 +46,8 @@ namespace Mivenia.Mobil
             if (!String.IsNullOrEmpty(GetSearchBarcode))
             {
                 txtBarcode.Text = GetSearchBarcode;
+                // Taken once, so a later modal closing does not hand the same barcode in again.
+                GetSearchBarcode = "";
             }
 
             base.OnAppearing();
@@ -95,7 +97,8 @@ namespace Mivenia.Mobil
         }
         private async void txtBarcode_Completed(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(txtBarcode.Text))
+            // An 8-character serial is already on its way from TextChanged.
+            if (!string.IsNullOrEmpty(txtBarcode.Text) && txtBarcode.Text.Length != 8)
             {
                 (sender as Entry)?.Unfocus();
                 await GetSerialBarcode(txtBarcode.Text);
@@ -262,8 +265,9 @@ namespace Mivenia.Mobil
         }
 
         /// <summary>
-        /// A text exactly 8 characters long is sent to the server without waiting for Enter. Text
-        /// set in code (for example GetSearchBarcode in OnAppearing) also fires this handler.
+        /// A text exactly 8 characters long is sent to the server without waiting for Enter, which
+        /// then sends nothing more. Text set in code (for example GetSearchBarcode in OnAppearing)
+        /// also fires this handler.
         /// </summary>
         private async void txtBarcode_TextChanged(object sender, TextChangedEventArgs e)
         {

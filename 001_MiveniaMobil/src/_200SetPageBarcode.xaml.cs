@@ -21,6 +21,9 @@ namespace Mivenia.Mobil
             // thread.
             Device.BeginInvokeOnMainThread(async () =>
             {
+                // A code held in view is read on several frames; only the first read is handled.
+                if (!BarcodeScanner.IsAnalyzing) return;
+                BarcodeScanner.IsAnalyzing = false;
                 // The calling page gets the serial before this modal closes.
                 await _200page.GetSerialBarcode(result.Text);
                 await Navigation.PopModalAsync();

@@ -71,6 +71,7 @@ namespace Mivenia.Mobil
                 {
                     if (listrst.Data.Count > 0)
                     {
+                        _200DetailList = listrst.Data;
                         DetailList.ItemsSource = listrst.Data;
                     }
                     else

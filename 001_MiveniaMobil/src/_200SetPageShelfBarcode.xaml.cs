@@ -26,6 +26,9 @@ namespace Mivenia.Mobil
             // to the main thread.
             Device.BeginInvokeOnMainThread(async () =>
             {
+                // A code held in view is read on several frames; only the first read is handled.
+                if (!BarcodeScanner.IsAnalyzing) return;
+                BarcodeScanner.IsAnalyzing = false;
                 var r = await _service.GetWarehouseLocation(_200page._SelectWarehouseOut);
 
                 if (r.IsSuccess)

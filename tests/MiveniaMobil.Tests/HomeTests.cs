@@ -1,4 +1,8 @@
 using Mivenia.Mobil;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
 using Xunit;
 
 namespace MiveniaMobil.Tests
@@ -50,6 +54,25 @@ namespace MiveniaMobil.Tests
             Assert.Contains("Kısayol Düzenleme", s.Screen);
             s.Do("back", "back");
             Assert.Contains("Uygulamadan Çıkmak İstiyor Musunuz?", s.Screen);
+        }
+
+        [Fact]
+        public void Exit_ConfirmedOnHome_EndsTheApp()
+        {
+            using var s = new Session();
+            // The phone as its own process (README's start), since leaving the app ends that process.
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Device.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true };
+            using var phone = Process.Start(start);
+            var screen = new StringBuilder();
+            phone.OutputDataReceived += (_, e) => { lock (screen) screen.AppendLine(e.Data); };
+            phone.BeginOutputReadLine();
+            foreach (var command in new[] { "tap btnSetting", "pick picProtocol Http", "type txtAdress 127.0.0.1", $"type txtPort {s.Port}", "tap Kaydet", "Tamam",
+                "type UserName ali", "type Password 1234", "tap Giriş", "back", "Evet" })
+                phone.StandardInput.WriteLine(command);
+            phone.StandardInput.Flush();
+            var ended = phone.WaitForExit(60000);
+            if (!ended) phone.Kill();
+            lock (screen) Assert.True(ended && screen.ToString().Contains("Uygulamadan Çıkmak İstiyor Musunuz?"), screen.ToString());
         }
 
         [Fact]

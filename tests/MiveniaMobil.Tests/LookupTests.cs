@@ -30,9 +30,11 @@ namespace MiveniaMobil.Tests
             Assert.Contains("Lütfen Cari Adını Giriniz", s.Screen);
             s.Do("Tamam", "type txtAccountNamet Yıldız Konfeksiyon", "tap Kaydet");
             Assert.Contains("Lütfen Bir Şirket Tipi Seçiniz", s.Screen);
-            s.Do("Tamam", "pick picCompanyType Şahıs", "tap Kaydet");
+            s.Do("Tamam", "pick picCompanyType Şirket", "pick picCompanyType Şahıs", "pick picCompanyType Şirket", "pick picTaxOffice Kadıköy VD",
+                "pick picCompanyType Şahıs", "tap Kaydet");
             Assert.Contains("Lütfen TC Kimlik No Giriniz", s.Screen);
-            s.Do("Tamam", "type txtIdentityNo 12345678901", "pick picCity İstanbul", "pick picDistrinct Kadıköy", "type txtAdress1t Moda Cad. 5", "tap Kaydet");
+            s.Do("Tamam", "type txtIdentityNo 12345678901", "pick picCity İstanbul", "pick picDistrinct Kadıköy", "pick picCity İzmir",
+                "pick picCity İstanbul", "pick picDistrinct Kadıköy", "type txtAdress1t Moda Cad. 5", "tap Kaydet");
             var code = System.Text.RegularExpressions.Regex.Match(s.Screen, @"Cari Hesap Numarası:(\S+)").Groups[1].Value;
             Assert.NotEmpty(code);
             s.Do("Tamam", "tap Kısayol Ekle", "pick picMenuList Depo Çıkış İşlemleri", "pick picMenuOrder 1", "tap Kaydet", "tap Depo Çıkış İşlemleri",
@@ -52,7 +54,9 @@ namespace MiveniaMobil.Tests
             s.Do("swipe #1 Detay");
             Assert.Contains("136-000001", s.Screen);
             Assert.Contains("136-000002", s.Screen);
-            s.Do("back", "pick picProject Yaz 2027 Koleksiyonu", "pick picForex TL", "tap Çalıştır");
+            s.Do("back", "tap Çalıştır");
+            Assert.Contains("2257,60", s.Screen);
+            s.Do("toggle filterDrawer", "pick picProject Yaz 2027 Koleksiyonu", "pick picForex TL", "tap Çalıştır");
             Assert.Contains("Proje Adı: Yaz 2027 Koleksiyonu", s.Screen);
             Assert.Contains("2200,00", s.Screen);
             Assert.DoesNotContain("2257,60", s.Screen);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -35,13 +36,25 @@ namespace MiveniaMobil.Tests
         public void KartelaOrder_ChecksSetup_SavesLines_EditsDetail_PhotoAndFinish()
         {
             using var s = Orders("Kartela Siparişi");
-            s.Do("type _kartelaAccCode YOK", "tap Devam");
+            s.Do("pick kartelaWarehouse Merkez Depo", "pick RecType Müşteri Siparişi", "pick RecType Kartela Siparişi", "type _kartelaAccCode YOK", "tap Devam");
             s.Sees("Cari Kodunu Kontrol Ediniz");
             s.Do("Tamam", "type _kartelaAccCode 120.001", "tap Devam");
             s.Sees("Lütfen Bir Depo Seçiniz");
             s.Do("Tamam", "pick kartelaWarehouse Merkez Depo", "tap Devam", "type txtBarcode KMS-100", "enter txtBarcode");
             s.Sees("Kumaş Özelliği :%100 Pamuk", "Pus :40");
-            s.Do("type Qty 3", "tap Kaydet", "type txtBarcode 8690000000202", "enter txtBarcode", "type Qty 2", "tap Kaydet", "tap İşlem Detayı");
+            s.Do("type Qty 3x", "tap Kaydet");
+            s.SeesOnce("Lütfen Miktar Giriniz");
+            Assert.DoesNotContain("(yükleniyor…)", s.Screen);
+            s.Do("type Qty 3", "tap Kaydet", "tap İşlem Detayı", "back", "type txtBarcode 8690000000202", "enter txtBarcode", "type Qty 2", "tap Kaydet");
+            var headerId = s.Phone.OnUi(() => ((Mivenia.Mobil.OrderKartela)Xamarin.Forms.Application.Current.MainPage.Navigation.NavigationStack[^1]).HeaderId);
+            using (var http = new HttpClient())
+            {
+                var pdf = UglyToad.PdfPig.PdfDocument.Open(http.GetByteArrayAsync($"http://127.0.0.1:{s.Port}/pdf/{headerId}.pdf").GetAwaiter().GetResult());
+                var lines = string.Concat(pdf.GetPage(1).Letters.Select(l => l.Value)).Replace(" ", "");
+                Assert.Contains("1.KMS-100", lines);
+                Assert.Contains("2.KMS-200", lines);
+            }
+            s.Do("tap İşlem Detayı");
             s.Sees("KMS-100", "KMS-200");
             s.Do("type KMS-100/SfNumericTextBox 0", "tap KMS-100/btnLineUpdate");
             s.Sees("Miktar 0 Olamaz");
@@ -53,6 +66,9 @@ namespace MiveniaMobil.Tests
             File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
             s.Do("back", $"photo {photo}", "tap Fotograf Yükle");
             s.Sees("Güncelleme Başarılı");
+            s.Do($"photo {photo}.yok", "tap Fotograf Yükle");
+            s.SeesOnce("UYARI: Hata");
+            Assert.DoesNotContain("(yükleniyor…)", s.Screen);
             s.Do("tap İşlemi Sonlandır");
             s.Sees("Fişiniz :90-000001 No ile Kaydedilmiştir");
         }
@@ -97,13 +113,17 @@ namespace MiveniaMobil.Tests
             s.Sees("1 | BYZ | 1 | 2 | 1");
             s.Do("cell dataGrid 1 2 5", "tap btnVariantSave");
             s.Sees("Toplam Miktar:11", "Toplam Tutar:1540 TL");
-            s.Do("type txtBarcode 869000040351", "enter txtBarcode", "type Qty 3", "tap btnKaydet");
+            s.Do("type txtBarcode 869000040351", "enter txtBarcode", "tap btnVariant", "tap btnVariantSave");
+            Assert.DoesNotContain("Toplam Miktar:12", s.Screen);
+            s.Do("type Qty 3", "tap btnKaydet");
             s.Sees("Toplam Miktar:12");
-            s.Do("type txtBarcode AKS-010", "enter txtBarcode", "type Qty 2", "tap btnKaydet");
+            s.Do("type txtBarcode TSH-001", "enter txtBarcode", "toggle navigasyonDrawer", "type txtBarcode AKS-010", "enter txtBarcode", "type Qty 2", "tap btnKaydet");
             s.Sees("Toplam Miktar:36", "Toplam Tutar:1728 TL");
             s.Do("type txtBarcode TSH-002", "enter txtBarcode", "type Qty 10", "tap btnKaydet");
             s.Sees("Miktar Stok Miktarından Fazla Olamaz");
-            s.Do("Tamam", "tap deleteItem", "type txtBarcode AKS-010", "enter txtBarcode", "tap deleteItem", "tap İşlem Detayı");
+            s.Do("Tamam");
+            Assert.DoesNotContain("(yükleniyor…)", s.Screen);
+            s.Do("tap deleteItem", "type txtBarcode AKS-010", "enter txtBarcode", "tap deleteItem", "tap İşlem Detayı");
             s.Sees("Ara Toplam  |  1.680,0", "Genel Toplam  |  1.848,0");
             s.Do("type #2/SfNumericTextBox 7", "tap #2/btnLineUpdate");
             s.Sees("Güncelleme Başarılı");
@@ -122,6 +142,8 @@ namespace MiveniaMobil.Tests
         public void CustomerOrder_Held_IsListedAndReopens_WithItsAddress_AndBackDeletes()
         {
             using var s = CustomerOrder();
+            s.Do("tap barcodeRead", "scan YOK-1");
+            s.SeesOnce("UYARI: Hata");
             s.Do("tap barcodeRead", "scan AKS-010", "type Qty 2", "tap btnKaydet", "tap İşlem Beklemeye Al", "tap Sipariş Devam");
             s.Sees("136-000003");
             using var http = new HttpClient();
@@ -130,7 +152,8 @@ namespace MiveniaMobil.Tests
             s.Sees("Toplam Miktar : 24", "Toplam Tutar :48");
             s.Do("back", "Evet");
             s.Sees("Fiş Başarıyla Silindi");
-            s.Do("Tamam", "tap Sipariş Devam");
+            s.Do("Tamam");
+            s.Sees("══ Bekleyen Siparişler ══");
             Assert.DoesNotContain("136-000003", s.Screen);
         }
 

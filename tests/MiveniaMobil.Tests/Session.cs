@@ -43,12 +43,24 @@ namespace MiveniaMobil.Tests
             Screen = Phone.Screen();
         }
 
-        /// <summary>Runs commands as the user would, one a line; returns the screen after the last.</summary>
+        /// <summary>Runs commands as the user would, one a line; returns the screen after the last.
+        /// A command after which the app crashed or that the phone could not carry out fails the test.</summary>
         public string Do(params string[] commands)
         {
             foreach (var command in commands)
+            {
                 Screen = Phone.Do(command);
+                Assert.False(Screen.Contains("» Uygulama hatası") || Screen.Contains("» Komut yapılamadı"), $"'{command}' sonrası:\n{Screen}");
+            }
             return Screen;
+        }
+
+        /// <summary>Checks that an alert with this text shows, and that answering it leaves no second one.</summary>
+        public void SeesOnce(string text)
+        {
+            Sees(text);
+            Do("Tamam");
+            Assert.DoesNotContain("UYARI", Screen);
         }
 
         /// <summary>Checks that the screen shows each text, showing the screen when it does not.</summary>

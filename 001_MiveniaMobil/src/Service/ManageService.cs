@@ -51,7 +51,7 @@ namespace Mivenia.Mobil.Service
             var client = new HttpClient();
             client.BaseAddress = new Uri(await getBaseUrl());
             client.DefaultRequestHeaders.Add("Accept", "application/json");
-            var response = await client.GetAsync($"api/Recepit/140/ImrBarcode?ImrBarcode={barcode}&AccCode={accCode}");
+            var response = await client.GetAsync($"api/Recepit/140/ImrBarcode?ImrBarcode={Uri.EscapeDataString(barcode ?? "")}&AccCode={Uri.EscapeDataString(accCode ?? "")}");
             if (response.IsSuccessStatusCode)
             {
                 var content = await response.Content.ReadAsStringAsync();
@@ -160,7 +160,7 @@ namespace Mivenia.Mobil.Service
             var client = new HttpClient();
             client.BaseAddress = new Uri(await getBaseUrl());
             client.DefaultRequestHeaders.Add("Accept", "application/json");
-            var response = await client.GetAsync($"api/Account/Search?keyword={keyword}");
+            var response = await client.GetAsync($"api/Account/Search?keyword={Uri.EscapeDataString(keyword ?? "")}");
             if (response.IsSuccessStatusCode)
             {
                 var content = await response.Content.ReadAsStringAsync();
@@ -514,7 +514,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<ForexResultList>(content);
             }
-            return new ForexResultList(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new ForexResultList(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<decimalResult> GetForexRate(int forexId)
         {
@@ -527,7 +527,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<decimalResult>(content);
             }
-            return new decimalResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantısı", decimal.Zero);
+            return new decimalResult(false, response.StatusCode.ToString(), "Server Bağlantısı", decimal.Zero);
         }
         public async Task<OrderDetailResult> GetOrderLine(int orderHeaderId)
         {
@@ -540,7 +540,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<OrderDetailResult>(content);
             }
-            return new OrderDetailResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new OrderDetailResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<OrderDetailResult> UpdateOrderLine(int lineId, bool varinant, decimal qty, int headerId)
         {
@@ -553,7 +553,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<OrderDetailResult>(content);
             }
-            return new OrderDetailResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new OrderDetailResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<OrderDetailResult> DeleteOrderLine(int lineId, bool variant,int headerId)
         {
@@ -566,7 +566,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<OrderDetailResult>(content);
             }
-            return new OrderDetailResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new OrderDetailResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
 
         }
         public async Task<AddOrderVariantResult> GetCalcTotals(int headerId)
@@ -580,7 +580,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<AddOrderVariantResult>(content);
             }
-            return new AddOrderVariantResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new AddOrderVariantResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<bool> GetProjectControl()
         {
@@ -619,7 +619,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<ProjectListResult>(content);
             }
-            return new ProjectListResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new ProjectListResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<OrderWaitListResult> GetOrderWaitList(int userId)
         {
@@ -632,7 +632,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<OrderWaitListResult>(content);
             }
-            return new OrderWaitListResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new OrderWaitListResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<SalesEmployeeListResult> GetSalesEmployeeList()
         {
@@ -645,7 +645,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<SalesEmployeeListResult>(content);
             }
-            return new SalesEmployeeListResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new SalesEmployeeListResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<OrderShareResult> GetOrderShare(int headerId)
         {
@@ -658,7 +658,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<OrderShareResult>(content);
             }
-            return new OrderShareResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new OrderShareResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<bool> GetOrderBarcodeText()
         {
@@ -684,7 +684,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<OrderComplateResult>(content);
             }
-            return new OrderComplateResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new OrderComplateResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<bool> GetOrderNumareticControl()
         {
@@ -710,7 +710,7 @@ namespace Mivenia.Mobil.Service
                 var content = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<AddOrderVariantResult>(content);
             }
-            return new AddOrderVariantResult(false, response.IsSuccessStatusCode.ToString(), "Server Bağlantı Hatası", null);
+            return new AddOrderVariantResult(false, response.StatusCode.ToString(), "Server Bağlantı Hatası", null);
         }
         public async Task<RpSalesPersonHeaderResult> ReportSalesPersonHeader(RprSalesPersonFilter filter)
         {
