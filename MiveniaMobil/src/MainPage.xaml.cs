@@ -248,8 +248,8 @@ namespace Mivenia.Mobil
             // page, and OnAppearing reloads the grid when it closes.
             if (param == "Short")
             {
-                PageShortMenu plmPage = new PageShortMenu();
-                await Navigation.PushModalAsync(plmPage);
+                PageShortMenu shortMenuPage = new PageShortMenu();
+                await Navigation.PushModalAsync(shortMenuPage);
             }
             if (param == "PlmOrderCheck")
             {
@@ -258,8 +258,8 @@ namespace Mivenia.Mobil
             }
             if (param == "WarehouseOutSerial")
             {
-                WarehouseOutSerial plmPage = new WarehouseOutSerial();
-                await Navigation.PushAsync(plmPage);
+                WarehouseOutSerial warehouseOutSerial = new WarehouseOutSerial();
+                await Navigation.PushAsync(warehouseOutSerial);
             }
         }
         #region Events

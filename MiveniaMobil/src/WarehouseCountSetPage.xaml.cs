@@ -106,13 +106,13 @@ namespace Mivenia.Mobil
 
                 // Material types are fixed on the client; Code is the value passed on, Name is
                 // what the picker shows.
-                var kumas = new AccessCode { Code = "FABRIC", Name = "Kumaş" };
-                var aksesyar = new AccessCode { Code = "TRIM", Name = "Aksesuar" };
-                var iplik = new AccessCode { Code = "YARN", Name = "İplik" };
+                var fabric = new AccessCode { Code = "FABRIC", Name = "Kumaş" };
+                var trim = new AccessCode { Code = "TRIM", Name = "Aksesuar" };
+                var yarn = new AccessCode { Code = "YARN", Name = "İplik" };
                 accessList = new List<AccessCode>();
-                accessList.Add(kumas);
-                accessList.Add(aksesyar);
-                accessList.Add(iplik);
+                accessList.Add(fabric);
+                accessList.Add(trim);
+                accessList.Add(yarn);
                 _17AccesCode.ItemsSource = accessList;
             }
             else

@@ -97,8 +97,8 @@ namespace Mivenia.Mobil
                     {
                         // The account and document texts may be empty here; only warehouse and
                         // category are required.
-                        _140SerialPage login = new _140SerialPage(_140SelectWarehouse, _140AccCode.Text, _140Document.Text, _140SelectAccessCode);
-                        await Navigation.PushAsync(login);
+                        _140SerialPage serialPage = new _140SerialPage(_140SelectWarehouse, _140AccCode.Text, _140Document.Text, _140SelectAccessCode);
+                        await Navigation.PushAsync(serialPage);
                     }
                     else
                     {
@@ -141,13 +141,13 @@ namespace Mivenia.Mobil
                 _140Warehouse.ItemsSource = result.Data;
                 // Code is the value passed to the serial page. Name is what the picker shows
                 // through ItemDisplayBinding.
-                var mal = new Model.Tool.AccessCode() { Code = "FABRIC", Name = "Kumaş" };
-                var akse = new Model.Tool.AccessCode() { Code = "TRIM", Name = "Aksesuar" };
-                var iplik = new Model.Tool.AccessCode() { Code = "YARN", Name = "İplik" };
+                var fabric = new Model.Tool.AccessCode() { Code = "FABRIC", Name = "Kumaş" };
+                var trim = new Model.Tool.AccessCode() { Code = "TRIM", Name = "Aksesuar" };
+                var yarn = new Model.Tool.AccessCode() { Code = "YARN", Name = "İplik" };
                 accessList.Clear();
-                accessList.Add(mal);
-                accessList.Add(akse);
-                accessList.Add(iplik);
+                accessList.Add(fabric);
+                accessList.Add(trim);
+                accessList.Add(yarn);
 
                 _140AccesCode.ItemsSource = accessList;
             }

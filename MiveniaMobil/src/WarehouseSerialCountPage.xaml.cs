@@ -64,8 +64,8 @@ namespace Mivenia.Mobil
 
         private async void btnBarcodeRead_Clicked(object sender, EventArgs e)
         {
-            WarehouseSerialCountBarcodePage reciptItemPage = new WarehouseSerialCountBarcodePage(this);
-            await Navigation.PushModalAsync(reciptItemPage);
+            WarehouseSerialCountBarcodePage barcodePage = new WarehouseSerialCountBarcodePage(this);
+            await Navigation.PushModalAsync(barcodePage);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Mivenia.Mobil
                 txtSerialQty.Text = res.Data.Qty != 0 ? res.Data.Qty.ToString("#.##") + " " + res.Data.UnitName:"0 "+ res.Data.UnitName;
                 // ReciptNumber arrives as a string. An empty value shows "0"; any other value is
                 // parsed as a decimal with Convert.ToDecimal under the current culture.
-                txItemtSerialQty.Text = !string.IsNullOrEmpty(res.Data.ReciptNumber) ? (Convert.ToDecimal(res.Data.ReciptNumber)).ToString("#.##") + " " + res.Data.UnitName:"0 "+ res.Data.UnitName;
+                txtItemSerialQty.Text = !string.IsNullOrEmpty(res.Data.ReciptNumber) ? (Convert.ToDecimal(res.Data.ReciptNumber)).ToString("#.##") + " " + res.Data.UnitName:"0 "+ res.Data.UnitName;
                 ReadSerial = res.Data;
                 // A successful lookup that still carries an ErrorMessage marks the serial as
                 // wrong-warehouse. The data is kept so it can still be counted.
@@ -134,7 +134,7 @@ namespace Mivenia.Mobil
                 txtSerialCode.Text = "";
                 txtStockName.Text = "";
                 txtSerialQty.Text = "";
-                txItemtSerialQty.Text = "";
+                txtItemSerialQty.Text = "";
                 txtBarcode.Text = "";
                 await this.DisplayToastAsync("Silme İşlemi Başarılı", 3000);
             }
@@ -171,7 +171,7 @@ namespace Mivenia.Mobil
                         txtSerialCode.Text = "";
                         txtStockName.Text = "";
                         txtSerialQty.Text = "";
-                        txItemtSerialQty.Text = "";
+                        txtItemSerialQty.Text = "";
                         // ReadSerial is cleared so a second Send without a new scan shows the
                         // missing-info alert instead of recording again.
                         ReadSerial = null;
@@ -207,7 +207,7 @@ namespace Mivenia.Mobil
                         txtSerialCode.Text = "";
                         txtStockName.Text = "";
                         txtSerialQty.Text = "";
-                        txItemtSerialQty.Text = "";
+                        txtItemSerialQty.Text = "";
                         ReadSerial = null;
                         txtBarcode.Text = "";
                         txtTotal.Text = res.Data.ToString();
@@ -235,8 +235,8 @@ namespace Mivenia.Mobil
 
         private async void ToolbarItem_Clicked(object sender, EventArgs e)
         {
-            WarehouseSerialCountDetailPage recipt = new WarehouseSerialCountDetailPage(HeaderId);
-            await Navigation.PushAsync(recipt);
+            WarehouseSerialCountDetailPage detailPage = new WarehouseSerialCountDetailPage(HeaderId);
+            await Navigation.PushAsync(detailPage);
         }
 
         /// <summary>

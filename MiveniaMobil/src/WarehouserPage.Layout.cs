@@ -72,7 +72,7 @@ namespace Mivenia.Mobil
 			grid140.Children.Add (_140AccCode);
 			// This search button is added without being kept in a field, so it is not registered
 			// by name below.
-			grid140.Children.Add (CreateSearchButton (0, Button_Clicked_1));
+			grid140.Children.Add (CreateSearchButton (0, _140BtnAccSearch_Clicked));
 			grid140.Children.Add (CreateLabel ("Döküman No", 1));
 			_140Document = CreateEntry ("Döküman Numarası Giriniz", 1, 2);
 			grid140.Children.Add (_140Document);
@@ -86,7 +86,7 @@ namespace Mivenia.Mobil
 			grid140.Children.Add (CreateLabel ("Malzeme Tür(*)", 4));
 			_140AccesCode = CreatePicker ("Malzeme Türünü Seçiniz", 4, 2, "Name", _140AccesCode_SelectedIndexChanged);
 			grid140.Children.Add (_140AccesCode);
-			grid140.Children.Add (CreateNextButton (5, Button_Clicked));
+			grid140.Children.Add (CreateNextButton (5, _140Next_Clicked));
 			// All three form frames start hidden. Only code that sets IsVisible on a frame makes
 			// that form show.
 			_140Frame = new Frame { IsVisible = false, BackgroundColor = Color.Transparent, Content = grid140 };

@@ -74,28 +74,28 @@ namespace Mivenia.Mobil
         protected override void OnAppearing()
         {
             _140WarehouseLocal = true;
-            ReceiptType d = new ReceiptType
+            ReceiptType t17 = new ReceiptType
             {
                 Type = 17,
                 ReceiptName = "17 - Depo Transfer Fişi",
             };
 
-            ReceiptType d1 = new ReceiptType
+            ReceiptType t140 = new ReceiptType
             {
                 Type = 140,
                 ReceiptName = "140 - Üretime Çıkış Fişi",
             };
 
-            ReceiptType d2 = new ReceiptType
+            ReceiptType t134 = new ReceiptType
             {
                 Type = 134,
                 ReceiptName = "134 - Fason Çıkış İrsaliyesi",
             };
 
             Types.Clear();
-            Types.Add(d);
-            Types.Add(d1);
-            Types.Add(d2);
+            Types.Add(t17);
+            Types.Add(t140);
+            Types.Add(t134);
             RecType.ItemsSource = Types;
         }
 
@@ -157,20 +157,20 @@ namespace Mivenia.Mobil
             {
                 _140Warehouse.ItemsSource = warehouseList.Data;
                 accessList.Clear();
-                AccessCode d = new AccessCode
+                AccessCode fabric = new AccessCode
                 {
                     Code = "FABRIC",
                     Name = "Kumaş"
                 };
 
-                AccessCode d1 = new AccessCode
+                AccessCode trim = new AccessCode
                 {
                     Code = "TRIM",
                     Name = "Aksesuar"
                 };
 
-                accessList.Add(d);
-                accessList.Add(d1);
+                accessList.Add(fabric);
+                accessList.Add(trim);
                 _140AccesCode.ItemsSource = accessList;
             }
             else
@@ -192,20 +192,20 @@ namespace Mivenia.Mobil
                 // Clearing first keeps the shared list at exactly two entries, even after
                 // switching between the 140 and 134 slips.
                 accessList.Clear();
-                AccessCode d = new AccessCode
+                AccessCode fabric = new AccessCode
                 {
                     Code = "FABRIC",
                     Name = "Kumaş"
                 };
 
-                AccessCode d1 = new AccessCode
+                AccessCode trim = new AccessCode
                 {
                     Code = "TRIM",
                     Name = "Aksesuar"
                 };
 
-                accessList.Add(d);
-                accessList.Add(d1);
+                accessList.Add(fabric);
+                accessList.Add(trim);
                 _134AccesCode.ItemsSource = accessList;
 
                 var subTypeList = await service.Get134SubTypes();
@@ -246,7 +246,7 @@ namespace Mivenia.Mobil
         /// Checks run in this order: material kind, then warehouse, then the account code. The
         /// first check that fails shows its alert and stops.
         /// </summary>
-        private async void Button_Clicked(object sender, EventArgs e)
+        private async void _140Next_Clicked(object sender, EventArgs e)
         {
             if (!string.IsNullOrEmpty(_140SelectAccessCode))
             {
@@ -317,7 +317,7 @@ namespace Mivenia.Mobil
             }
         }
 
-        private async void Button_Clicked_1(object sender, EventArgs e)
+        private async void _140BtnAccSearch_Clicked(object sender, EventArgs e)
         {
             // The current text is handed to the search page. ActiveSearch marks which field
             // Modal_Close should fill when the result comes back.
@@ -456,9 +456,9 @@ namespace Mivenia.Mobil
         private void _134SubRecipt_SelectedIndexChanged(object sender, EventArgs e)
         {
             var picker = (Picker)sender;
-            var access = (_134SubType)picker.SelectedItem;
+            var subType = (_134SubType)picker.SelectedItem;
             // Convert.ToInt16 throws OverflowException when SubType is outside -32768..32767.
-            _134SelectSubType = access == null ? (short)0 : Convert.ToInt16(access.SubType);
+            _134SelectSubType = subType == null ? (short)0 : Convert.ToInt16(subType.SubType);
         }
 
         private async void _17BtnAccSearch_Clicked(object sender, EventArgs e)

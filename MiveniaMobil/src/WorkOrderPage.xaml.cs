@@ -75,7 +75,7 @@ namespace Mivenia.Mobil
                     _selectWorkOrder.Remove(earlier);
                     // Example: remaining 10, entries of 4 and then 6 leave 6 and then 0, which
                     // closes the page.
-                    EntryTotalQty = remaining - Convert.ToDecimal(param.NewQty);
+                    EntryTotalQty = remaining - param.NewQty;
                     var selectOrder = new SelectWorkOrder();
                     selectOrder.RecId = param.RecId;
                     selectOrder.NewQty = param.NewQty;

@@ -91,10 +91,10 @@ namespace Mivenia.Mobil
             {
                 try
                 {
-                    decimal val = Convert.ToDecimal(txtKilo.Value);
+                    decimal readQty = Convert.ToDecimal(txtKilo.Value);
                     // The work order page gets the item, the current weight and the read line from
                     // the last scan.
-                    WorkOrderPage workOrder = new WorkOrderPage(InventoryID, val, ReadLine);
+                    WorkOrderPage workOrder = new WorkOrderPage(InventoryID, readQty, ReadLine);
                     workOrder._SelectWorkOrder += Modal_Close;
                     await Navigation.PushModalAsync(workOrder);
                 }
@@ -128,7 +128,7 @@ namespace Mivenia.Mobil
             // The overlay covers the form while the insert runs and is hidden on every path at the
             // end.
             LoadingGrid.IsVisible = true;
-            var setting = await App.Database.GetDefaultUser();
+            var user = await App.Database.GetDefaultUser();
             _134ImriPost postData = new _134ImriPost();
             postData.lineId = ReadLine;
             postData.headerId = HeaderId;
@@ -145,7 +145,7 @@ namespace Mivenia.Mobil
             postData.WarehouseId = WarehouseId;
             postData.ItemOrderNo = ItemOrderNo;
             postData.DocumnetNo = DocumnetNo;
-            postData.UserId = setting.DefultID;
+            postData.UserId = user.DefultID;
             postData.AccessCode = AccessCode;
             postData.WarehouseLocationId = WarehouseLocationId;
             postData.AccCode = AccCode;
@@ -262,7 +262,7 @@ namespace Mivenia.Mobil
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            Device.BeginInvokeOnMainThread(new Action(async () =>
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 // A header exists only after at least one line has been saved. Leaving before that
                 // needs no confirmation and deletes nothing.
@@ -283,7 +283,7 @@ namespace Mivenia.Mobil
                     await Navigation.PopAsync();
                 }
 
-            }));
+            });
             return true;
         }
     }

@@ -207,8 +207,8 @@ namespace Mivenia.Mobil
 		{
 			if (HeaderId != 0)
 			{
-				_140PageDetail xkParcaDetayPage = new _140PageDetail(HeaderId);
-				await Navigation.PushModalAsync(xkParcaDetayPage);
+				_140PageDetail detailPage = new _140PageDetail(HeaderId);
+				await Navigation.PushModalAsync(detailPage);
 			}
 			else
 			{

@@ -52,8 +52,8 @@ namespace Mivenia.Mobil
             loadingGrid.IsVisible = true;
              // The deleted line comes from the swipe item's CommandParameter, which the template
              // binds to the row's own model.
-             var btn = (sender as SwipeItem).CommandParameter as _140Imr;
-            var result = await service._140DeleteLine(btn.RecId);
+             var line = (sender as SwipeItem).CommandParameter as _140Imr;
+            var result = await service._140DeleteLine(line.RecId);
             if (result.IsSuccess)
             {
                 // The list is fetched again rather than edited locally, so the server's state
@@ -80,12 +80,11 @@ namespace Mivenia.Mobil
         private async void Button_Clicked(object sender, EventArgs e)
         {
             loadingGrid.IsVisible = true;
-            var btn = (sender as Button).CommandParameter as _140Imr;
+            var line = (sender as Button).CommandParameter as _140Imr;
             Mivenia.Mobil.Model.PostModel._140ImrPut post = new Mivenia.Mobil.Model.PostModel._140ImrPut();
-            post.lineId = btn.RecId;
-            // TopQty is cast to decimal here, while KiloQty is assigned without a cast.
-            post.PackegedQty = (decimal)btn.TopQty;
-            post.Qty = btn.KiloQty;
+            post.lineId = line.RecId;
+            post.PackegedQty = line.TopQty;
+            post.Qty = line.KiloQty;
             var result = await service._140LineUpdate(post);
             if (result.IsSuccess)
             {

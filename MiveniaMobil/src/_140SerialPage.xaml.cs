@@ -69,8 +69,8 @@ namespace Mivenia.Mobil
         private async void btnShelfSearch_Clicked(object sender, EventArgs e)
         {
 
-            _140SerialShelfSearchPage cariPage = new _140SerialShelfSearchPage(this);
-            await Navigation.PushModalAsync(cariPage);
+            _140SerialShelfSearchPage shelfSearchPage = new _140SerialShelfSearchPage(this);
+            await Navigation.PushModalAsync(shelfSearchPage);
         }
         /// <summary>
         /// One entry point for a scanned serial. With DeleteItem off it looks up the serial and
@@ -265,8 +265,8 @@ namespace Mivenia.Mobil
         {
             if (HeaderId != 0)
             {
-                _140SerialDetailPage cariPage = new _140SerialDetailPage(HeaderId, this);
-                await Navigation.PushModalAsync(cariPage);
+                _140SerialDetailPage detailPage = new _140SerialDetailPage(HeaderId, this);
+                await Navigation.PushModalAsync(detailPage);
             }
             else
             {

@@ -15,14 +15,14 @@ namespace Mivenia.Mobil
         /// Written back by the selection handler, which stores the chosen shelf id and name on this
         /// page and then pops, so the calling page reads them after the modal closes.
         /// </summary>
-        public _140SerialPage _140Page { get; set; }
+        public _140SerialPage SerialPage { get; set; }
 
         private ManageService _service = new ManageService();
 
-        public _140SerialShelfSearchPage(_140SerialPage Page140)
+        public _140SerialShelfSearchPage(_140SerialPage serialPage)
         {
             InitializeComponent();
-            _140Page = Page140;
+            SerialPage = serialPage;
         }
 
         /// <summary>
@@ -33,9 +33,9 @@ namespace Mivenia.Mobil
         {
             // Zero means no warehouse was chosen on the previous screen; the list stays empty and
             // only an alert is shown.
-            if(_140Page._SelectWareHouse != 0)
+            if(SerialPage._SelectWareHouse != 0)
             {
-                var res = await _service.GetWarehouseLocation(_140Page._SelectWareHouse);
+                var res = await _service.GetWarehouseLocation(SerialPage._SelectWareHouse);
                 if(res.IsSuccess == true)
                 {
                     shelfList.ItemsSource = res.Data;
@@ -56,9 +56,9 @@ namespace Mivenia.Mobil
         {
             // CommandParameter is bound to the whole row item, so the cast yields that row's
             // location.
-            var q = (WarehouseLocation)((SwipeItem)sender).CommandParameter;
-            _140Page._SelectShelfId = q.RecId;
-            _140Page._SelectShelfName = q.Exlaption;
+            var location = (WarehouseLocation)((SwipeItem)sender).CommandParameter;
+            SerialPage._SelectShelfId = location.RecId;
+            SerialPage._SelectShelfName = location.Exlaption;
             // Popped as a modal, so this page must have been pushed modally.
             await Navigation.PopModalAsync();
         }

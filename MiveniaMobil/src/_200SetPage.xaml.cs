@@ -34,8 +34,8 @@ namespace Mivenia.Mobil
         protected override async void OnAppearing()
         {
             await ShelfControl();
-            var userId = await App.Database.GetDefaultUser();
-            UserId = userId.DefultID;
+            var user = await App.Database.GetDefaultUser();
+            UserId = user.DefultID;
             if (!String.IsNullOrEmpty(_SelectShelfName))
             {
                 txtShelf.Text = _SelectShelfName;
@@ -144,8 +144,7 @@ namespace Mivenia.Mobil
         {
             // The indicator is hidden again on both the success and error paths.
             loadings.IsVisible = true;
-            var getBarcode = barcode;
-            var serialResult = await _service.AddSerialProduct((int)HeaderId, getBarcode, _SelectWarehouseOut, _SelectShelfCode, UserId);
+            var serialResult = await _service.AddSerialProduct((int)HeaderId, barcode, _SelectWarehouseOut, _SelectShelfCode, UserId);
             if (serialResult.IsSuccess)
             {
                 txtQty.Text = serialResult.Data.UnitName;

@@ -29,13 +29,13 @@ namespace Mivenia.Mobil
                 // A code held in view is read on several frames; only the first read is handled.
                 if (!BarcodeScanner.IsAnalyzing) return;
                 BarcodeScanner.IsAnalyzing = false;
-                var r = await _service.GetWarehouseLocation(_200page._SelectWarehouseOut);
+                var locations = await _service.GetWarehouseLocation(_200page._SelectWarehouseOut);
 
-                if (r.IsSuccess)
+                if (locations.IsSuccess)
                 {
                     // The scanned text must equal Exlaption exactly, case included. If several
                     // locations share it, the first one wins.
-                    WarehouseLocation item = r.Data.FirstOrDefault(x => x.Exlaption == result.Text);
+                    WarehouseLocation item = locations.Data.FirstOrDefault(x => x.Exlaption == result.Text);
 
                     if (item != null)
                     {

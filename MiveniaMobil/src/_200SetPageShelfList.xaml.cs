@@ -18,12 +18,12 @@ namespace Mivenia.Mobil
         /// Takes the calling page so the chosen shelf can be written back onto it; the warehouse id
         /// is read once here, so a later change on the calling page is not seen.
         /// </summary>
-        public _200SetPageShelfList(_200SetPage _200pagex)
+        public _200SetPageShelfList(_200SetPage page200)
         {
 
             InitializeComponent();
 
-            _200page = _200pagex;
+            _200page = page200;
 
             SelectWarehouse = _200page._SelectWarehouseOut;
         
