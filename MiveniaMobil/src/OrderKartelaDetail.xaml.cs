@@ -7,6 +7,7 @@ using Mivenia.Mobil.Model;
 using ZXing;
 using ZXing.QrCode;
 using System.Data.Common;
+using Xamarin.CommunityToolkit.Extensions;
 
 namespace Mivenia.Mobil
 {
@@ -29,13 +30,13 @@ namespace Mivenia.Mobil
         /// </summary>
         protected async override void OnAppearing()
         {
-            var servicer = await _service.GetOrderKartelaDetail(HeaderId);
+            var result = await _service.GetOrderKartelaDetail(HeaderId);
 
-            if (servicer.IsSuccess)
-                DetailList.ItemsSource = servicer.Data;
+            if (result.IsSuccess)
+                DetailList.ItemsSource = result.Data;
             else
             {
-                await DisplayAlert("Hata", servicer.ErrorMessage, "Tamam");
+                await DisplayAlert("Hata", result.ErrorMessage, "Tamam");
                 await Navigation.PopModalAsync();
             }
         }
@@ -51,21 +52,21 @@ namespace Mivenia.Mobil
 
         private async void btnLineUpdate_Clicked(object sender, EventArgs e)
         {
-            var button = (sender as Button);
+            var button = sender as Button;
             // CommandParameter is the row's bound detail item. Qty comes from the numeric box's
             // two-way binding, so it holds whatever the user typed, not a value reloaded from the
             // service.
-            var item = (Model.OrderKartelaDetail)(button).CommandParameter;
+            var item = (Model.OrderKartelaDetail)button.CommandParameter;
 
             // A zero quantity is refused locally and never reaches the service.
             if (item.Qty != 0)
             {
-                var servicer = await _service.UpdateOrderKartelaLine(item.LineId, item.Qty);
+                var result = await _service.UpdateOrderKartelaLine(item.LineId, item.Qty);
 
-                if (servicer.IsSuccess)
-                    await Xamarin.CommunityToolkit.Extensions.VisualElementExtension.DisplayToastAsync(this, "Güncelleme Başarılı", 3000);
+                if (result.IsSuccess)
+                    await this.DisplayToastAsync("Güncelleme Başarılı", 3000);
                 else
-                    await DisplayAlert("Güncelleme Başarısız", servicer.ErrorMessage, "Tamam");
+                    await DisplayAlert("Güncelleme Başarısız", result.ErrorMessage, "Tamam");
             }
             else
                 await DisplayAlert("Hata", "Miktar 0 Olamaz", "Tamam");
@@ -81,26 +82,26 @@ namespace Mivenia.Mobil
             // the end on every path, including after the page has been popped.
             loadings.IsVisible = true;
             var menuItem = sender as SwipeItem;
-            var item = (menuItem as SwipeItem).CommandParameter as Model.OrderKartelaDetail;
+            var item = menuItem.CommandParameter as Model.OrderKartelaDetail;
 
-            var servicer = await _service.DeleteOrderKartelaLine(item.LineId);
+            var result = await _service.DeleteOrderKartelaLine(item.LineId);
 
-            if (servicer.IsSuccess)
+            if (result.IsSuccess)
             {
                 // The list is reloaded from the service after a delete rather than the row being
                 // removed locally, so it matches the service's data.
-                var Orderservicer = await _service.GetOrderKartelaDetail(HeaderId);
+                var listResult = await _service.GetOrderKartelaDetail(HeaderId);
 
-                if (Orderservicer.IsSuccess)
-                    DetailList.ItemsSource = Orderservicer.Data;
+                if (listResult.IsSuccess)
+                    DetailList.ItemsSource = listResult.Data;
                 else
                 {
-                    await DisplayAlert("Hata", Orderservicer.ErrorMessage, "Tamam");
+                    await DisplayAlert("Hata", listResult.ErrorMessage, "Tamam");
                     await Navigation.PopModalAsync();
                 }
             }
             else
-                await DisplayAlert("Hata", servicer.ErrorMessage, "Tamam");
+                await DisplayAlert("Hata", result.ErrorMessage, "Tamam");
 
             loadings.IsVisible = false;
         }

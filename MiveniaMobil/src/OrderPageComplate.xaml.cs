@@ -33,10 +33,10 @@ namespace Mivenia.Mobil
         private async void ItemList_Clicked(object sender, EventArgs e)
         {
             var menuItem = sender as SwipeItem;
-            var index = menuItem.CommandParameter as OrderComplate;
+            var order = menuItem.CommandParameter as OrderComplate;
             // Each swipe item's CommandParameter is bound to its row, so the cast yields the
             // tapped order.
-            var result = await service.GetOrderShare(index.HeaderId);
+            var result = await service.GetOrderShare(order.HeaderId);
             if (result.IsSuccess)
             {
                 var request = new ShareTextRequest
@@ -99,12 +99,12 @@ namespace Mivenia.Mobil
         private async void ItemListx_Clicked(object sender, EventArgs e)
         {
             var menuItem = sender as SwipeItem;
-            var index = menuItem.CommandParameter as OrderComplate;
+            var order = menuItem.CommandParameter as OrderComplate;
             // The empty string and trailing 0 are passed as given; HeaderId and CalcTotal are set
             // after construction so the editor opens this existing receipt and recalculates its
             // totals.
-            OrderVariantPage orderVariantPage = new OrderVariantPage(index.AccountId, index.AccountAdressId, index.SubAccId, index.SubAccountAdressId, index.WarehouseId, "", _OrdersPage, index.ForexId, index.ForexRate, index.ProjectId, 0);
-            orderVariantPage.HeaderId = index.HeaderId;
+            OrderVariantPage orderVariantPage = new OrderVariantPage(order.AccountId, order.AccountAdressId, order.SubAccId, order.SubAccountAdressId, order.WarehouseId, "", _OrdersPage, order.ForexId, order.ForexRate, order.ProjectId, 0);
+            orderVariantPage.HeaderId = order.HeaderId;
             orderVariantPage.CalcTotal = true;
             await this.Navigation.PushAsync(orderVariantPage);
         }

@@ -37,27 +37,27 @@ namespace Mivenia.Mobil
                     // calls below need both together.
                     if (item.Lines.Count == 0)
                     {
-                        OrderDetailLocal c = new OrderDetailLocal();
-                        c.Size = "";
-                        c.Color = "";
-                        c.ItemCode = item.ItemCode;
-                        c.Qty = item.Quantity;
-                        c.RecId = item.LineRecId;
-                        c.Variant = false;
-                        list.Add(c);
+                        OrderDetailLocal detail = new OrderDetailLocal();
+                        detail.Size = "";
+                        detail.Color = "";
+                        detail.ItemCode = item.ItemCode;
+                        detail.Qty = item.Quantity;
+                        detail.RecId = item.LineRecId;
+                        detail.Variant = false;
+                        list.Add(detail);
                     }
                     else
                     {
-                        foreach (var item2 in item.Lines)
+                        foreach (var variantLine in item.Lines)
                         {
-                            OrderDetailLocal c = new OrderDetailLocal();
-                            c.Size = item2.Size;
-                            c.RecId = item2.LineVariantId; ;
-                            c.Color = item2.ColorName;
-                            c.Qty = item2.VQty;
-                            c.ItemCode = item.ItemCode;
-                            c.Variant = true;
-                            list.Add(c);
+                            OrderDetailLocal detail = new OrderDetailLocal();
+                            detail.Size = variantLine.Size;
+                            detail.RecId = variantLine.LineVariantId;
+                            detail.Color = variantLine.ColorName;
+                            detail.Qty = variantLine.VQty;
+                            detail.ItemCode = item.ItemCode;
+                            detail.Variant = true;
+                            list.Add(detail);
                         }
                     }
                 }
@@ -113,27 +113,27 @@ namespace Mivenia.Mobil
                 {
                     if (item.Lines.Count == 0)
                     {
-                        OrderDetailLocal c = new OrderDetailLocal();
-                        c.Size = "";
-                        c.Color = "";
-                        c.ItemCode = item.ItemCode;
-                        c.Qty = item.Quantity;
-                        c.RecId = item.LineRecId;
-                        c.Variant = false;
-                        list.Add(c);
+                        OrderDetailLocal detail = new OrderDetailLocal();
+                        detail.Size = "";
+                        detail.Color = "";
+                        detail.ItemCode = item.ItemCode;
+                        detail.Qty = item.Quantity;
+                        detail.RecId = item.LineRecId;
+                        detail.Variant = false;
+                        list.Add(detail);
                     }
                     else
                     {
-                        foreach (var item2 in item.Lines)
+                        foreach (var variantLine in item.Lines)
                         {
-                            OrderDetailLocal c = new OrderDetailLocal();
-                            c.Size = item2.Size;
-                            c.RecId = item2.LineVariantId; ;
-                            c.Color = item2.ColorName;
-                            c.Qty = item2.VQty;
-                            c.ItemCode = item.ItemCode;
-                            c.Variant = true;
-                            list.Add(c);
+                            OrderDetailLocal detail = new OrderDetailLocal();
+                            detail.Size = variantLine.Size;
+                            detail.RecId = variantLine.LineVariantId;
+                            detail.Color = variantLine.ColorName;
+                            detail.Qty = variantLine.VQty;
+                            detail.ItemCode = item.ItemCode;
+                            detail.Variant = true;
+                            list.Add(detail);
                         }
                     }
                 }

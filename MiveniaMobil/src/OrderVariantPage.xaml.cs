@@ -145,7 +145,7 @@ namespace Mivenia.Mobil
                             {
                                 Uri = shareResult.Data.TinyUrl,
                                 Title = "Siparişi Paylaş"
-                            }); ;
+                            });
                         }
                         else
                         {
@@ -211,8 +211,8 @@ namespace Mivenia.Mobil
         }
         private async void barcodeRead_Clicked(object sender, EventArgs e)
         {
-            var orderBrcode = new OrderVariantPageBarcode(this);
-            await Navigation.PushModalAsync(orderBrcode);
+            var barcodePage = new OrderVariantPageBarcode(this);
+            await Navigation.PushModalAsync(barcodePage);
         }
         private async void btnKaydet_Clicked(object sender, EventArgs e)
         {
@@ -293,8 +293,7 @@ namespace Mivenia.Mobil
                                 {
                                     // For example, an InLotQty of 2 with a lot quantity of 3 gives
                                     // 6 for that cell.
-                                    var sdsd = item.InLotQty * Convert.ToDecimal(LotQty.Value);
-                                    item.Qty = sdsd;
+                                    item.Qty = item.InLotQty * Convert.ToDecimal(LotQty.Value);
                                 }
                                 var merge = ConverMatrisData(UseVariantList);
                                 dataGrid.ItemsSource = merge;
@@ -418,10 +417,10 @@ namespace Mivenia.Mobil
         /// </summary>
         public async Task SetStatic()
         {
-            var kparse = int.TryParse(Convert.ToString(StaticQty.Value), out int getData);
-            if (kparse)
+            var parsed = int.TryParse(Convert.ToString(StaticQty.Value), out int staticQty);
+            if (parsed)
             {
-                if (getData != 0)
+                if (staticQty != 0)
                 {
                     Qty.Value = StaticQty.Value;
                     await SendOrder();
@@ -527,8 +526,7 @@ namespace Mivenia.Mobil
             {
                 foreach (var item in UseVariantList)
                 {
-                    var sdsd = item.InLotQty * Convert.ToDecimal(LotQty.Value);
-                    item.Qty = sdsd;
+                    item.Qty = item.InLotQty * Convert.ToDecimal(LotQty.Value);
                 }
                 var merge = ConverMatrisData(UseVariantList);
                 dataGrid.ItemsSource = merge;
@@ -836,14 +834,14 @@ namespace Mivenia.Mobil
                 {
                     txtTotalQty.Text = "Toplam Miktar : " + result.Data.TotalQty.ToString("N0");
                     txtTotalPrice.Text = "Toplam Tutar :" + result.Data.TotalPrice.ToString("N") + " TL";
-                    txtBarcode.Focus(); ;
+                    txtBarcode.Focus();
                     txtBarcode.Text = "";
                     await this.DisplayToastAsync("Silme İşlemi Başarılı");
 
                 }
                 else
                 {
-                    txtBarcode.Focus(); ;
+                    txtBarcode.Focus();
                     await DisplayAlert("Hata", result.ErrorMessage, "Tamam");
                 }
 

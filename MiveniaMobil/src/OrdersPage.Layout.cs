@@ -78,7 +78,7 @@ namespace Mivenia.Mobil
             orderTypeFrame.Content = orderTypeGrid;
             rootLayout.Children.Add(orderTypeFrame);
 
-            // Slip form
+            // Kartela order form
             frmKartela = new Frame { IsVisible = false, BackgroundColor = Color.Transparent };
             var kartelaGrid = new Grid();
             kartelaGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
@@ -92,7 +92,7 @@ namespace Mivenia.Mobil
             Place(kartelaGrid, _kartelaAccCode, 0, 1);
 
             var kartelaSearchButton = new Button { ImageSource = "search.png", Style = StaticStyle("ButtonStyle") };
-            kartelaSearchButton.Clicked += Button_Clicked;
+            kartelaSearchButton.Clicked += kartelaSearchButton_Clicked;
             Place(kartelaGrid, kartelaSearchButton, 0, 2);
 
             Place(kartelaGrid, CreateSmallLabel("Döküman No", "LabelStyle"), 1, 0);
@@ -123,7 +123,7 @@ namespace Mivenia.Mobil
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 Style = StaticStyle("ButtonStyle")
             };
-            kartelaContinueButton.Clicked += Button_Clicked_1;
+            kartelaContinueButton.Clicked += kartelaContinueButton_Clicked;
             Place(kartelaGrid, kartelaContinueButton, 4, 0, 3);
 
             frmKartela.Content = kartelaGrid;

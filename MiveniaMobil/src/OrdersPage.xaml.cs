@@ -149,7 +149,7 @@ namespace Mivenia.Mobil
 
 
         //eğer kartela siparişi seçilirse aşağıdaki cari kod seçmek için arama modalı pencersi açacak.
-        private async void Button_Clicked(object sender, EventArgs e)
+        private async void kartelaSearchButton_Clicked(object sender, EventArgs e)
         {
             // The search modal opens with the current text as its starting search value.
             var modal = new AccountSearchPage(this._kartelaAccCode.Text);
@@ -199,7 +199,7 @@ namespace Mivenia.Mobil
                         // current selection stays.
                         if(!string.IsNullOrEmpty(getAccount.Data.ForexId))
                         {
-                         var getMoneyType=   this._varintMoneyType.ItemsSource.Cast<Forex>().ToList().FirstOrDefault(x => x.RecId== Convert.ToInt32(getAccount.Data.ForexId));
+                         var getMoneyType=   this._varintMoneyType.ItemsSource.Cast<Forex>().FirstOrDefault(x => x.RecId== Convert.ToInt32(getAccount.Data.ForexId));
                          if(getMoneyType!=null)
                             {
                                 this._varintMoneyType.SelectedItem = getMoneyType;
@@ -217,7 +217,7 @@ namespace Mivenia.Mobil
         }
 
         //kartela siparişi ilgili cari kodu modali yukarda açılıyor ondan sonra cari kod kontrol edilip sonra eğer hata yoksa kartela siparişini yapacak sayfaya gidiyor
-        private async void Button_Clicked_1(object sender, EventArgs e)
+        private async void kartelaContinueButton_Clicked(object sender, EventArgs e)
         {
 
             if (!string.IsNullOrEmpty(this._kartelaAccCode.Text))

@@ -44,8 +44,8 @@ namespace Mivenia.Mobil
                 // Param, not Title, decides the target page.
                 if(menu.Param == "Short")
                 {
-                    PageShortMenu pg = new PageShortMenu();
-                    await Navigation.PushModalAsync(pg);
+                    PageShortMenu shortMenuPage = new PageShortMenu();
+                    await Navigation.PushModalAsync(shortMenuPage);
                 }
             }
 

@@ -75,8 +75,7 @@ namespace Mivenia.Mobil
 
         private void picMenuList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var row = (MainMenuModel)(sender as Picker).SelectedItem;
-            SelectMenu = row;
+            SelectMenu = (MainMenuModel)(sender as Picker).SelectedItem;
         }
 
         private async void shortDelete_Clicked(object sender, EventArgs e)

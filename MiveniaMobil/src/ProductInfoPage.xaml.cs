@@ -38,7 +38,7 @@ namespace Mivenia.Mobil
                 // The "0.##" format shows at most two decimals and drops trailing zeros, so 12.50
                 // shows as "12.5" and 12.00 as "12".
                 lblFiyat1.Text = "Toptan Fiyatı:"+info.Data.Price.ToString("0.##");
-                lblFiyat2.Text = "PSF Fiyatı:"+info.Data.PsfPrice.ToString(("0.##"));
+                lblFiyat2.Text = "PSF Fiyatı:"+info.Data.PsfPrice.ToString("0.##");
                 lblLot.Text = "Lot İçi Miktar:";
                 lblPackage.Text = "Paket İçi Miktarı:"+ info.Data.PackageQty.ToString();
                 lblProduct.Text = "Ürün Kodu:"+ info.Data.InventoryCode;

@@ -17,10 +17,10 @@ namespace Mivenia.Mobil
     {
       // Rebuilt every time the page appears, so the list starts from a fresh collection on each
       // visit.
-      SetxMenu();
+      SetMenu();
       base.OnAppearing();
     }
-    public void SetxMenu()
+    public void SetMenu()
     {
       SetMenus = new ObservableCollection<MainMenuModel>()
              {

@@ -56,7 +56,7 @@ namespace Mivenia.Mobil
             if (result.IsSuccess)
             {
                 // On failure the picker keeps its old items.
-                picProject.ItemsSource =(System.Collections.IList) result.Data;
+                picProject.ItemsSource = result.Data;
             }
         }
         public async Task GetForex()
@@ -65,7 +65,7 @@ namespace Mivenia.Mobil
             if (result.IsSuccess)
             {
                 // On failure the picker keeps its old items.
-                picForex.ItemsSource =(System.Collections.IList) result.Data;
+                picForex.ItemsSource = result.Data;
             }
             
         }
@@ -73,10 +73,10 @@ namespace Mivenia.Mobil
         private async void btnReportRun_Clicked(object sender, EventArgs e)
         {
             loadings.IsRunning = true;
-            DefaultUser defa = await App.Database.GetDefaultUser();
+            DefaultUser user = await App.Database.GetDefaultUser();
             RprSalesPersonFilter filter = new RprSalesPersonFilter();
             // Report is always for the stored default user, not a picked one.
-            filter.UserId = defa.DefultID;
+            filter.UserId = user.DefultID;
             filter.ProjectId = SelectProject.ProjectId;
             filter.ForexId = SelectForex.RecId;
             filter.StarDate = picStartDate.Date;
@@ -132,7 +132,6 @@ namespace Mivenia.Mobil
 
         private async void reportItem_Clicked(object sender, EventArgs e)
         {
-           RpSalesPersonHeader rpSales = (sender as SwipeItem).CommandParameter as RpSalesPersonHeader;
             // Uses the last run's filter, not the swiped row's values.
             SalesPersonReportPageDetail detailPage = new SalesPersonReportPageDetail(Filter.ProjectId,Filter.UserId,Filter.StarDate,Filter.EndDate, Filter.ForexId);
             await this.Navigation.PushModalAsync(detailPage);

@@ -18,7 +18,7 @@ namespace Mivenia.Mobil.Service
             string http = settings.Group == 1 ? "http://" : "https://";
             string port = !string.IsNullOrEmpty(settings.SpecialValue) ? ":" + settings.SpecialValue : "";
 
-            return http + settings.SetValue + port + "/"; ;
+            return http + settings.SetValue + port + "/";
         }
         public async Task<LoginResult> GetUser(string userName, string passWord)
         {
