@@ -607,7 +607,7 @@ namespace Mivenia.Mobil
                 orderPost.ProjectId = SelectProject;
                 orderPost.UserId = User;
                 orderPost.EmployeeId = SelectEmployeeId;
-                var controlPages = true;
+                var stockEnough = true;
                 if (UseVariantList.Count != 0)
                 {
                     foreach (var item in UseVariantList)
@@ -661,11 +661,11 @@ namespace Mivenia.Mobil
                     if (ActiveStock >= TotalQty)
                     {
                         orderPost.OrderLinePost.Qty = Convert.ToDecimal(qty) * PackageQty;
-                        controlPages = true;
+                        stockEnough = true;
                     }
                     else
                     {
-                        controlPages = false;
+                        stockEnough = false;
                     }
                 }
                 else
@@ -675,7 +675,7 @@ namespace Mivenia.Mobil
                 }
 
 
-                if (controlPages == true)
+                if (stockEnough == true)
                 {
                     var result = await service.InserVariantOrder(orderPost);
                     if (result.IsSuccess)
